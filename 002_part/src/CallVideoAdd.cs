@@ -1,0 +1,30 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+[Serializable]
+public class CallVideoAdd : MonoBehaviour
+{
+    public GameObject adObject;
+    public bool callOn;
+    public Text DiamondText;
+    int rewardGemCount;
+
+    public CallVideoAdd()
+    {
+        // Default reward of 5 gems.
+        this.rewardGemCount = 5;
+    }
+
+    public virtual void Start()
+    {
+        // Replaces any Inspector value with the object named "diamondText"; if no such object
+        // exists, this line throws.
+        DiamondText = ((Text)GameObject.Find("diamondText").GetComponent(typeof(Text)));
+    }
+
+    public virtual void CallAd()
+    {
+        callOn = true;
+    }
+}

@@ -1,0 +1,107 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PatchPos : MonoBehaviour
+{
+	public Vector3 position;
+	public Animator WillysAnimator;
+	public CharacterController cc;
+
+	public PatchPos()
+	{
+	}
+
+	public virtual void Start()
+	{
+		// The starting height is the floor reference used for fall detection.
+		position = transform.position;
+	}
+
+	public virtual void Update()
+	{
+		// A drop of more than 0.2 below the start height counts as a fall; for example, a start of
+		// 1.0 triggers below 0.8, and the player is put back at 1.5.
+		if (transform.position.y < (position.y - 0.2f))
+		{
+			Debug.Log("888888888888Drop8888888888888888");
+			float y;
+			var temp_Vector3 = transform.position;
+			temp_Vector3.y = y = position.y + 0.5f;
+			var value = transform.position = temp_Vector3;
+			PatchOn();
+		}
+	}
+
+	/// <summary>
+	/// Reselects the current weapon so that it gets restored after a fall or a hit; values outside
+	/// 0 to 6 do nothing.
+	/// </summary>
+	public virtual void PatchOn()
+	{
+		int temp_byte;
+		temp_byte = ((PlayerDetection)gameObject.GetComponent(typeof(PlayerDetection))).WhichWeapon;
+		{
+			var temp_byte2 = temp_byte;
+			if (temp_byte2 == 0)
+			{
+				((PlayerDetection)gameObject.GetComponent(typeof(PlayerDetection))).BaseBallBatSelect();
+			}
+			else
+			{
+				if (temp_byte2 == 1)
+				{
+					((PlayerDetection)gameObject.GetComponent(typeof(PlayerDetection))).PistolSelect();
+				}
+				else
+				{
+					if (temp_byte2 == 2)
+					{
+						((PlayerDetection)gameObject.GetComponent(typeof(PlayerDetection))).ShotGunSelect();
+					}
+					else
+					{
+						if (temp_byte2 == 3)
+						{
+							((PlayerDetection)gameObject.GetComponent(typeof(PlayerDetection))).RifleSelect();
+						}
+						else
+						{
+							if (temp_byte2 == 4)
+							{
+								((PlayerDetection)gameObject.GetComponent(typeof(PlayerDetection))).MachineGunSelect();
+							}
+							else
+							{
+								if (temp_byte2 == 5)
+								{
+									((PlayerDetection)gameObject.GetComponent(typeof(PlayerDetection))).BallSelect();
+								}
+								else
+								{
+									if (temp_byte2 == 6)
+									{
+										((PlayerDetection)gameObject.GetComponent(typeof(PlayerDetection))).HandSelect();
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+		}
+	}
+
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		// The name check matches any collider whose name contains EnemyCollider, or one named
+		// exactly BaseBall_Box.
+		if (other.name.Contains("EnemyCollider") || (other.name == "BaseBall_Box"))
+		{
+			PatchOn();
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

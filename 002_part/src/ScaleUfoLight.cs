@@ -1,0 +1,34 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ScaleUfoLight : MonoBehaviour
+{
+	public GameObject player;
+
+	public ScaleUfoLight()
+	{
+	}
+
+	public virtual void Update()
+	{
+		float y;
+		// Once the beam reaches scale 6 on Y, spawning is switched on and the beam's parent is
+		// destroyed 5 s later.
+		if (transform.localScale.y >= 6)
+		{
+			((SpawnerAI)player.gameObject.GetComponent(typeof(SpawnerAI))).enabled = true;
+			Destroy(transform.parent.gameObject, 5f);
+		}
+		else
+		{
+			var temp_Vector3 = transform.localScale;
+			// Grows 2 units per second, so from a scale of 0 it takes about 3 s to reach 6.
+			temp_Vector3.y = y = transform.localScale.y + 2 * Time.deltaTime;
+			var value = transform.localScale = temp_Vector3;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,406 @@
+using System;
+using System.Linq;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class SpiderAI : MonoBehaviour {
+    public float EnemyFireDistance = 0.55f;
+    public float PoisonAttack;
+    public float maxDistance = 5f;
+    public float maxDistanceSquared;
+    public GameObject RayStartObject;
+    public bool WillyCAnHitEnemy;
+    public bool WillyBackAttack;
+    protected Vector3 startPosition;
+    public int ThisEnemyHealth = 10;
+    bool dieAnimOn;
+    public PublicEnemyAI PublicScript;
+    public PlayerDetection WillyPlayerScript;
+    public bool SpiderWalk;
+    public int localIndex;
+    public int prevIndex;
+    public bool SpecialMove;
+    public PublicEnemyAI ForAngleCheck;
+
+    public GameObject SpiderKomb;
+    public GameObject SpiderWeb;
+    public GameObject spider_venom;
+
+    public effect_setting effects;
+
+    public Shader outline_difuse;
+    public Shader difuse;
+
+    public Transform lifeBar;
+    public float lifeBarRatio;
+    public int enemyHelthConst;
+
+    bool once_bool;
+
+    /// <summary>
+    /// Every spider bumps the shared spawn counter, so localIndex is 1-based in spawn order and
+    /// never reused here.
+    /// </summary>
+    public virtual void Awake() {
+        StaticVariables.EnemyNo_Instatntiate++;
+        localIndex = StaticVariables.EnemyNo_Instatntiate;
+    }
+
+    public virtual void Start() {
+        lifeBar = transform.FindChild("LifeBar");
+        lifeBarHandle();
+        // lifeBarHandle runs above while this is still 0, so every threshold there is 0 and the
+        // bar starts green.
+        enemyHelthConst = ThisEnemyHealth;
+
+        outline_difuse = Shader.Find("Outlined/Diffuse");
+        difuse = Shader.Find("Legacy Shaders/Diffuse");
+
+        playerObject = GameObject.Find("Willy_IN_Tpose");
+        RayStartObject = transform.Find("RayStartPoint").gameObject;
+        PublicScript = (PublicEnemyAI)GetComponent(typeof(PublicEnemyAI));
+        WillyPlayerScript = (PlayerDetection)playerObject.GetComponent(typeof(PlayerDetection));
+        EnemyAnimator = (Animator)GetComponent(typeof(Animator));
+        Willy_Animator = (Animator)playerObject.GetComponent(typeof(Animator));
+        startPosition = transform.position;
+        agent = (NavMeshAgent)GetComponent(typeof(NavMeshAgent));
+        ForAngleCheck = PublicScript;
+        // The most recently started spider becomes the shared enemy object and gets a fresh
+        // reaction.
+        StaticVariables.EnemyObject = transform;
+        StaticVariables.EnemyReactionActive = true;
+    }
+
+    private Animator EnemyAnimator;
+    public GameObject playerObject;
+    public NavMeshAgent agent;
+    private Animator Willy_Animator;
+
+    public virtual void Update() {
+        if (!StaticVariables.willyDead) {
+            if (!once_bool) {
+                // The venom point is looked up once on the first live frame and stays hidden until
+                // a venom attack.
+                spider_venom = GameObject.Find("spider_venom_point");
+                spider_venom.SetActive(false);
+                once_bool = true;
+            }
+            // After a death, the enemy whose index equals the spawn count recorded at that death
+            // takes over the dead enemy's index, so indices stay packed without a gap.
+            if (StaticVariables.EnemyIndexCorrectn == localIndex) {
+                localIndex = StaticVariables.EnemyDeadIndex;
+                StaticVariables.EnemyIndexCorrectn = 0;
+            }
+            // Squared lengths avoid a square root. A maxDistance of 5 compares against 25.
+            float squaredMaxDistance = maxDistance * maxDistance;
+            Vector3 forward = transform.TransformDirection(Vector3.forward);
+            Vector3 toOther = playerObject.transform.localPosition - transform.localPosition;
+            bool enemyInRange = toOther.sqrMagnitude < squaredMaxDistance;
+            StaticVariables.EnemyInRange = enemyInRange;
+            if (enemyInRange) {
+                agent.SetDestination(playerObject.transform.position);
+                transform.LookAt(agent.steeringTarget);
+                EnemyAnimator.SetBool("move", true);
+                RaycastHit hit = default(RaycastHit);
+                Vector3 vector = RayStartObject.transform.position;
+                // The line aims 0.3 units above the player's pivot so it reaches the body rather
+                // than the ground.
+                Vector3 vector2 = playerObject.transform.position + new Vector3(0f, 0.3f, 0f);
+                if (Physics.Linecast(vector, vector2, out hit)) {
+                    Debug.DrawLine(vector, vector2, Color.white);
+                    if (hit.collider.name == "Willy_IN_Tpose") {
+                        // The special move window lies strictly between 3 and 3.7 units. At 3.2 it
+                        // is open. At exactly 3 or 3.7 it is closed.
+                        bool condition = (bool)(hit.distance < 3.7f);
+                        if (condition) {
+                            condition = (bool)(hit.distance > 3f);
+                        }
+                        bool specialMovePossibility = condition;
+                        if ((bool)(hit.distance < StaticVariables.WillyHitDistance) || specialMovePossibility) {
+                            Vector3 from = transform.position - playerObject.transform.localPosition;
+                            Vector3 forward2 = playerObject.transform.forward;
+                            float angle = Vector3.Angle(from, forward2);
+                            PublicScript.WillyangleDot = angle;
+                            // This spider takes focus if the player faces it within attackAngle,
+                            // or if the current focus has no PublicEnemyAI, or if the current
+                            // focus has a larger angle than this one. The assignment to
+                            // ForAngleCheck inside the condition is a side effect that keeps the
+                            // last compared enemy.
+                            if (PublicScript.WillyangleDot < StaticVariables.attackAngle || (bool)(StaticVariables.EnemyObject != null) && (!(ForAngleCheck = (PublicEnemyAI)StaticVariables.EnemyObject.GetComponent(typeof(PublicEnemyAI))) || ForAngleCheck.WillyangleDot < PublicScript.WillyangleDot)) {
+                                // The reaction flag is re-armed only when focus moves to a
+                                // different enemy, not every frame it stays here.
+                                if (StaticVariables.EnemyObject != transform) {
+                                    StaticVariables.EnemyObject = transform;
+                                    StaticVariables.EnemyReactionActive = true;
+                                }
+                                transform.GetChild(0).gameObject.GetComponent<Renderer>().materials[0].shader = outline_difuse;
+                                lifeBar.gameObject.SetActive(true);
+                                lifeBarHandle();
+                                StaticVariables.EnemyAtFocus = transform;
+                                if (specialMovePossibility) {
+                                    SpecialMove = true;
+                                }
+                                else {
+                                    SpecialMove = false;
+                                }
+                                PublicScript.WillyCAnHitEnemy = true;
+                            }
+                            else {
+                                PublicScript.WillyCAnHitEnemy = false;
+                                SpecialMove = false;
+                                transform.GetChild(0).gameObject.GetComponent<Renderer>().materials[0].shader = difuse;
+                                lifeBar.gameObject.SetActive(false);
+                            }
+                        }
+                        else {
+                            SpecialMove = false;
+                            PublicScript.WillyCAnHitEnemy = false;
+                            transform.GetChild(0).gameObject.GetComponent<Renderer>().materials[0].shader = difuse;
+                            lifeBar.gameObject.SetActive(false);
+                            StaticVariables.EnemyAtFocus = null;
+                        }
+                        // A venom or web attack is only considered inside EnemyFireDistance. From
+                        // PoisonAttack up to that distance it is venom, and closer than
+                        // PoisonAttack it is a web throw.
+                        if (!(hit.distance >= EnemyFireDistance)) {
+                            if (hit.distance >= PoisonAttack) {
+                                EnemyAnimator.SetBool("move", false);
+                                float num = Vector3.Dot(toOther, forward);
+                                // An angle above 150 degrees between the player's facing and the
+                                // direction to this spider counts as the player being behind.
+                                WillyBackAttack = PublicScript.WillyangleDot > 150;
+                                // The dot product uses the unnormalised offset, so 0.25 is a
+                                // distance along forward in world units, not a cosine.
+                                if (((bool)(num > 0.25f) || WillyBackAttack) && localIndex != StaticVariables.EnemyLock) {
+                                    EnemyAnimator.SetBool("move", false);
+                                    EnemyAnimator.SetInteger("attack_id", 0);
+                                    if (StaticVariables.EnemyNo_Instatntiate == 1) {
+                                        localIndex = 1;
+                                    }
+                                }
+                                else if (!StaticVariables.EnemyReactionPlayed && !Willy_Animator.GetNextAnimatorStateInfo(0).IsTag("WillyAttacks") && !EnemyAnimator.GetCurrentAnimatorStateInfo(0).IsTag("EnemyAttacks") && !EnemyAnimator.GetCurrentAnimatorStateInfo(0).IsTag("EnemyReactions") && !EnemyAnimator.GetCurrentAnimatorStateInfo(0).IsTag("EnemyBlocks") && EnemyAnimator.GetCurrentAnimatorStateInfo(0).IsTag("idle")) {
+                                    spider_venom.SetActive(true);
+
+                                    effects = gameObject.GetComponent("effect_setting") as effect_setting;
+                                    effects.spider_venom_enable();
+
+                                    StaticVariables.LockAttackingEnemy = true;
+                                    EnemyAnimator.SetInteger("attack_id", 1);
+                                    EnemyAnimator.SetTrigger("attack_trigger");
+                                }
+                            }
+                            else {
+                                // The integer Range excludes the upper bound, so this yields 1 or
+                                // 2, a 50% chance to keep walking.
+                                int num2 = UnityEngine.Random.Range(1, 3);
+                                if (num2 == 1) {
+                                    EnemyAnimator.SetBool("move", true);
+                                }
+                                else if (!SpiderWalk) {
+                                    float num3 = Vector3.Dot(toOther, forward);
+                                    WillyBackAttack = PublicScript.WillyangleDot > 150;
+                                    if (((bool)(num3 > 0.25f) || WillyBackAttack) && localIndex != StaticVariables.EnemyLock) {
+                                        EnemyAnimator.SetBool("move", false);
+                                        EnemyAnimator.SetInteger("attack_id", 0);
+                                        if (StaticVariables.EnemyNo_Instatntiate == 1) {
+                                            localIndex = 1;
+                                        }
+                                    }
+                                    else if (!StaticVariables.EnemyReactionPlayed && !Willy_Animator.GetNextAnimatorStateInfo(0).IsTag("WillyAttacks") && !EnemyAnimator.GetCurrentAnimatorStateInfo(0).IsTag("EnemyAttacks") && !EnemyAnimator.GetCurrentAnimatorStateInfo(0).IsTag("EnemyReactions") && !EnemyAnimator.GetCurrentAnimatorStateInfo(0).IsTag("EnemyBlocks") && EnemyAnimator.GetCurrentAnimatorStateInfo(0).IsTag("idle")) {
+                                        StaticVariables.LockAttackingEnemy = true;
+                                        // SpiderWalk blocks further web attacks until the delay
+                                        // coroutine clears it.
+                                        SpiderWalk = true;
+                                        StartCoroutine(WebAttackSpiderDelay());
+                                        EnemyAnimator.SetInteger("attack_id", 2);
+                                        EnemyAnimator.SetTrigger("attack_trigger");
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    else if (hit.collider.name == "DeadWilly") {
+                        EnemyAnimator.SetBool("move", false);
+                        // Hitting the dead player's collider removes this spider outright.
+                        UnityEngine.Object.Destroy(gameObject);
+                    }
+                    else {
+                        EnemyAnimator.SetBool("move", true);
+                        PublicScript.WillyCAnHitEnemy = false;
+                        StaticVariables.WillyBackAngle = false;
+                    }
+                }
+                else {
+                    EnemyAnimator.SetBool("move", false);
+                    PublicScript.WillyCAnHitEnemy = false;
+                    StaticVariables.WillyBackAngle = false;
+                }
+            }
+            else {
+                EnemyAnimator.SetBool("move", false);
+                PublicScript.WillyCAnHitEnemy = false;
+                StaticVariables.WillyBackAngle = false;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Called from animation events to clear the ids, so the attack does not retrigger when the
+    /// state ends.
+    /// </summary>
+    public virtual void EnemyAttackStartEvent() {
+        EnemyAnimator.SetInteger("reaction_id", 0);
+        EnemyAnimator.SetInteger("block_id", 0);
+        EnemyAnimator.SetInteger("attack_id", 0);
+    }
+
+    public virtual void EnemyAttackEndEvent() {
+        StaticVariables.EnemyLock = 0;
+        // This yields 1 to 3, choosing the follow-up state after an attack.
+        int num = UnityEngine.Random.Range(1, 4);
+        StaticVariables.LockAttackingEnemy = false;
+        EnemyAnimator.SetInteger("afterAttack", num);
+    }
+
+    public virtual void EnemyReadyFightStartEvent() {
+        EnemyAnimator.SetInteger("afterAttack", 0);
+    }
+
+    int attackId;
+
+    public virtual void EnemyReadyFightEndEvent() {
+        attackId = 0;
+    }
+
+    public virtual void WillyReactionEvent(int reactionId) {
+        EnemyAnimator.SetInteger("reaction_id", 0);
+        EnemyAnimator.SetInteger("block_id", 0);
+        EnemyAnimator.SetInteger("attack_id", 0);
+        // When the player is struck from behind, reaction 5 always plays and the player cannot
+        // block.
+        if (WillyBackAttack) {
+            StaticVariables.WillyReactionEffects = true;
+            Willy_Animator.SetTrigger("ReactionTrigger");
+            Willy_Animator.SetInteger("Reaction", 5);
+        }
+        else {
+            // Range(0, 2) yields 0 or 1. 0 plays a hit reaction on the player, and 1 plays a block
+            // with the same id.
+            int num = UnityEngine.Random.Range(0, 2);
+            switch (num) {
+                default:
+                    Willy_Animator.SetTrigger("BlockTrigger");
+                    Willy_Animator.SetInteger("Block", reactionId);
+                    Willy_Animator.SetInteger("Reaction", 0);
+                    break;
+                case 0:
+                    Willy_Animator.SetTrigger("ReactionTrigger");
+                    Willy_Animator.SetInteger("Reaction", reactionId);
+                    Willy_Animator.SetInteger("Block", 0);
+                    break;
+            }
+        }
+    }
+
+    public virtual void EnemyReactionStartEvent() {
+        EnemyAnimator.SetInteger("reaction_id", 0);
+        StaticVariables.EnemyReactionPlayed = false;
+        // Damage comes from the player's current weapon on each hit reaction.
+        ThisEnemyHealth -= WillyPlayerScript.WeaponDamage;
+
+        // The bar width is health times lifeBarRatio. Once the scale has reached 0 it stays at 0.
+        if (lifeBar.localScale.x > 0) {
+            float x = ThisEnemyHealth * lifeBarRatio;
+            Vector3 vector = lifeBar.localScale;
+            vector.x = x;
+            lifeBar.localScale = vector;
+        }
+        else {
+            int num = 0;
+            Vector3 vector4 = lifeBar.localScale;
+            vector4.x = num;
+            lifeBar.localScale = vector4;
+        }
+        if (ThisEnemyHealth < 1) {
+            int num2 = 0;
+            Vector3 vector5 = lifeBar.localScale;
+            vector5.x = num2;
+            lifeBar.localScale = vector5;
+            // The current spawn count and this index are recorded so that the matching live spider
+            // inherits this index in Update.
+            StaticVariables.EnemyIndexCorrectn = StaticVariables.EnemyNo_Instatntiate;
+            StaticVariables.EnemyDeadIndex = localIndex;
+            PublicScript.WillyCAnHitEnemy = false;
+            SpecialMove = false;
+            EnemyAnimator.SetInteger("die_id", 1);
+            EnemyAnimator.SetTrigger("die_trigger");
+
+            // Disabling the component stops Update, so a dead spider no longer chases or attacks.
+            // Animation events on it can still fire.
+            enabled = false;
+
+            effects = gameObject.GetComponent("effect_setting") as effect_setting;
+            effects.die_effect("spider");
+
+            StaticVariables.EnemyAtFocus = null;
+        }
+
+        // The hit effect plays on every hit, including the killing one, after the death effect.
+        effects = gameObject.GetComponent("effect_setting") as effect_setting;
+        effects.hit_effect("spider");
+
+        attackId = 0;
+    }
+
+    public virtual void EnemyReactionEndEvent() {
+    }
+
+    public virtual void EnemyBlockStartEvent() {
+        StaticVariables.EnemyReactionPlayed = false;
+
+        EnemyAnimator.SetInteger("block_id", 0);
+        attackId = 0;
+    }
+
+    public virtual void EnemyBlockEndEvent() {
+    }
+
+    public virtual IEnumerator WebAttackSpiderDelay() {
+        // The integer Range gives 4 or 5 seconds, never 6.
+        yield return new WaitForSeconds(UnityEngine.Random.Range(4, 6));
+        SpiderWalk = false;
+    }
+
+    public virtual void SpiderWebAttack() {
+        // The web starts at SpiderKomb and is aimed at the player.
+        GameObject gameObject = UnityEngine.Object.Instantiate(SpiderWeb, SpiderKomb.transform.position, Quaternion.identity) as GameObject;
+        Vector3 up = playerObject.transform.position - SpiderKomb.transform.position;
+        // Vertical offset is dropped so the web flies level.
+        up.y = 0;
+        // At 20 units per second with the 0.2 second lifetime below, the web travels about 4
+        // units.
+        gameObject.GetComponent<Rigidbody>().velocity = Vector3.Normalize(up) * 20;
+        UnityEngine.Object.Destroy(gameObject.gameObject, 0.2f);
+    }
+
+    public virtual void lifeBarHandle() {
+        // With a starting health of 10, below 4 shows red, below 7 shows yellow, and otherwise
+        // green.
+        if (ThisEnemyHealth < (enemyHelthConst * 0.4f)) {
+            ((Renderer)(object)lifeBar.GetChild(0).GetComponent(typeof(Renderer))).material.color = Color.red;
+        }
+        else if (ThisEnemyHealth < (enemyHelthConst * 0.7f)) {
+            ((Renderer)(object)lifeBar.GetChild(0).GetComponent(typeof(Renderer))).material.color = Color.yellow;
+        }
+        else {
+            ((Renderer)(object)lifeBar.GetChild(0).GetComponent(typeof(Renderer))).material.color = Color.green;
+        }
+    }
+
+    public virtual void Main() {
+    }
+}
