@@ -167,8 +167,7 @@ public class AlienAI : MonoBehaviour
 							if(PublicScript.WillyangleDot < StaticVariables.attackAngle)
 							{
 								// If the shared focused enemy no longer has a PublicEnemyAI, focus
-								// falls back to this enemy. ForAngleCheck then keeps whatever
-								// value it had last.
+								// falls back to this enemy, which then compares with its own angle.
 								if(StaticVariables.EnemyObject!=null)
 								{
 									ForAngleCheck = (PublicEnemyAI)StaticVariables.EnemyObject.GetComponent (typeof(PublicEnemyAI));
@@ -176,7 +175,7 @@ public class AlienAI : MonoBehaviour
 									if(ForAngleCheck==null)
 									{
 										StaticVariables.EnemyObject = transform;
-										
+										ForAngleCheck = PublicScript;
 									}
 								}
 								

@@ -12,8 +12,8 @@ public class BatEnemyInstantiator : MonoBehaviour
 		if (other.gameObject.tag == "Player")
 		{
 			// The trigger's own tag picks its effect. One tag spawns an enemy at the first
-			// position and grants a weapon; the other closes the current door and enables the
-			// spawner.
+			// position and grants a weapon; the other lets the bats loose, closes the current
+			// door and enables the spawner.
 			if(this.gameObject.tag.Equals("BaseBallWeapon"))
 			{
 				StaticVariables.tutor++;
@@ -27,6 +27,7 @@ public class BatEnemyInstantiator : MonoBehaviour
 			}
 			else if (this.gameObject.tag.Equals("SpawnerEnemyBatCollider"))
 			{
+				StaticVariables.BatActionCollider = true;
 				((DoorClose)StaticVariables.CurrentDoor.GetComponent(typeof(DoorClose))).enabled= true;
 				((SpawnerAI)GameObject.Find("Willy_IN_Tpose").GetComponent(typeof(SpawnerAI))).enabled = true;
 			}

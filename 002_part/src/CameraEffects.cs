@@ -91,7 +91,7 @@ public class CameraEffects : MonoBehaviour
                     // Zoom back out at the same rate. From about 3 to 25 is roughly 0.5 s of game
                     // time, about 1 s real at time scale 0.5. Then normal time returns, the attack
                     // plays and the beat ends.
-                    if (GetComponent<Camera>().fieldOfView <= 25)
+                    if (GetComponent<Camera>().fieldOfView >= 25)
                     {
                         Time.timeScale = 1;
                         player.gameObject.GetComponent<Animator>().SetTrigger("GroupBatAttack");

@@ -7,7 +7,7 @@ public class FirstDoor_AnimationEnd : MonoBehaviour {
     /// </summary>
     public virtual void AnimationEnd()
     {
-        GameObject.Find("").SetActive(false);
+        gameObject.SetActive(false);
         MainCam.SetActive(true);
     }
 }

@@ -100,8 +100,10 @@ public class GameController : MonoBehaviour
 			int num = Random.Range(1, 11);
 			if (num == 4 || num == 6)
 			{
-				// Unlike the other drops, this one does not check EnemyObject for null first.
-				Instantiate(Diamond, new Vector3(StaticVariables.EnemyObject.transform.position.x, StaticVariables.EnemyObject.transform.position.y + 0.25f, StaticVariables.EnemyObject.transform.position.z), Quaternion.identity);
+				if (StaticVariables.EnemyObject != null)
+				{
+					Instantiate(Diamond, new Vector3(StaticVariables.EnemyObject.transform.position.x, StaticVariables.EnemyObject.transform.position.y + 0.25f, StaticVariables.EnemyObject.transform.position.z), Quaternion.identity);
+				}
 			}
 			else
 			{

@@ -152,11 +152,11 @@ public class GoblinAI : MonoBehaviour
 								{
 									ForAngleCheck = (PublicEnemyAI)StaticVariables.EnemyObject.GetComponent(typeof(PublicEnemyAI));
 									// If the current enemy has no PublicEnemyAI, this goblin
-									// claims the slot. ForAngleCheck then stays null, and the
-									// comparison below relies on it.
+									// claims the slot and compares with its own angle.
 									if (ForAngleCheck == null)
 									{
 										StaticVariables.EnemyObject = transform;
+										ForAngleCheck = PublicScript;
 									}
 								}
 								flag4 = !(ForAngleCheck.WillyangleDot < PublicScript.WillyangleDot) ? true : false;

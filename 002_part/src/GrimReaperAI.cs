@@ -57,7 +57,7 @@ public class GrimReaperAI : MonoBehaviour{
 
 		playerObject = GameObject.Find ("Willy_IN_Tpose");
 		// Each new enemy takes the next shared counter value as its index.
-		localIndex = StaticVariables.EnemyNo_Instatntiate ++;
+		localIndex = ++StaticVariables.EnemyNo_Instatntiate;
 		
 		RayStartObject = transform.Find ("RayStartPoint").gameObject;
 		
@@ -134,9 +134,8 @@ public class GrimReaperAI : MonoBehaviour{
                             if((PublicScript.WillyangleDot < StaticVariables.attackAngle) && (StaticVariables.EnemyObject != null)){
     								ForAngleCheck = StaticVariables.EnemyObject.GetComponent(typeof(PublicEnemyAI)) as PublicEnemyAI;
     								// If the stored focus object has no PublicEnemyAI, focus falls
-    								// back to this enemy so ForAngleCheck is never compared
-    								// against a stale target.
-    								if (ForAngleCheck == null) StaticVariables.EnemyObject = transform;
+    								// back to this enemy, which then compares with its own angle.
+    								if (ForAngleCheck == null) { StaticVariables.EnemyObject = transform; ForAngleCheck = PublicScript; }
     							}
     							
                             // Ties go to this enemy because of >=, so with equal angles the last

@@ -63,7 +63,7 @@ public class PlayerDetection : MonoBehaviour
     /// <summary>
     /// Gem price of one ammo set, charged by BuyBullet for weapons 1 to 4 in that order.
     /// </summary>
-    private int pistolSetGemCount = 1, shotgunSetGemCount = 2, rifileSetGemCount = 4, machinegunSetGemCount = 10;
+    private int pistolSetGemCount = 1, shotgunSetGemCount = 2, rifileSetGemCount = 5, machinegunSetGemCount = 10;
     public GameObject after_death_ui;
     public GameObject normal_ui;
     /// <summary>
@@ -87,6 +87,8 @@ public class PlayerDetection : MonoBehaviour
         // the first frame.
         ActionButtonExit();
         StaticVariables.willyDead = false;
+        // The level's energy bar, which every hit and heal moves.
+        StaticVariables.EnergyLevel = GameObject.Find("EnergyLevel").GetComponent<RectTransform>();
         // WhichWeapon is set to 6 just above, so only case 6 of the switch below runs; the other
         // cases only document the default upgrade price of each weapon.
         WhichWeapon = 6;
@@ -123,9 +125,8 @@ public class PlayerDetection : MonoBehaviour
         StaticVariables.DiamonNo = PlayerPrefs.GetInt("DiamonNo", 0);
         DiamondText.text = "x " + StaticVariables.DiamonNo;
         
-        // 35 matches the bat's angle in BaseBallBatSelect, while the hand that is equipped here
-        // gets 30 in HandSelect.
-        StaticVariables.attackAngle = 35f;
+        // The hand that is equipped here gets 30, as in HandSelect.
+        StaticVariables.attackAngle = 30f;
         ammoText.text = string.Empty;
 
         // Count is the rounds left in the loaded clip and Set is the number of spare clips; a new
@@ -242,6 +243,10 @@ public class PlayerDetection : MonoBehaviour
                 Joystick.actionOn = false;
             }
 
+            // How far ahead the player looks: the nearest collider along its facing, within
+            // maxDistance.
+            RaycastHit lookHit;
+            StaticVariables.AtWhatWillyRayLookDistance = Physics.Raycast(transform.position + new Vector3(0, 0.1f, 0), transform.forward, out lookHit, maxDistance) ? lookHit.distance : maxDistance;
             StaticVariables.whatWeaponHolding = WhichWeapon;
             if (WhichWeapon == 0)
             {
@@ -439,8 +444,8 @@ public class PlayerDetection : MonoBehaviour
                     if (doAction && WillyCanAttack)
                         if (StaticVariables.rifleBulletCount > 0 || StaticVariables.rifleBulletSet > 0)
                         {
-                            // isFireOn keeps to one muzzle effect at a time; this class only sets
-                            // it, never clears it.
+                            // isFireOn keeps to one muzzle effect at a time; FireEffectEnd clears it
+                            // when the effect is gone.
                             if (!StaticVariables.isFireOn)
                             {
                                 var bullet = Instantiate(AssultBulletPrefab, BulletPosition.transform.position,
@@ -450,6 +455,7 @@ public class PlayerDetection : MonoBehaviour
                                 bullet.transform.parent = this.transform;
                                 Destroy(bullet.gameObject, (float) 1);
                                 StaticVariables.isFireOn = true;
+                                Invoke("FireEffectEnd", 1);
                             }
 
                             StaticVariables.WillyHitDistance = 7.5f;
@@ -484,6 +490,7 @@ public class PlayerDetection : MonoBehaviour
                                 bullet.rotation = this.transform.rotation;
                                 Destroy(bullet.gameObject, (float) 1);
                                 StaticVariables.isFireOn = true;
+                                Invoke("FireEffectEnd", 1);
                             }
 
                             StaticVariables.WillyHitDistance = 7.5f;
@@ -540,6 +547,11 @@ public class PlayerDetection : MonoBehaviour
                 }
             }
         }
+    }
+
+    public virtual void FireEffectEnd()
+    {
+        StaticVariables.isFireOn = false;
     }
 
     /// <summary>
@@ -1074,11 +1086,9 @@ public class PlayerDetection : MonoBehaviour
 
         WeaponsArray[3].SetActive(true);
 
-        // Computed before WhichWeapon changes, so the multiplier comes from the weapon being put
-        // away, not the rifle. The same order applies in MachineGunSelect and HandSelect.
-        WeaponDamage = (int) (100 * StaticVariables.damageUpgrade[WhichWeapon]);
         WhichWeapon = 3;
         StaticVariables.WeaponState[WhichWeapon] = 2;
+        WeaponDamage = (int) (100 * StaticVariables.damageUpgrade[WhichWeapon]);
         
         WillysAnimator.SetFloat("WeaponIdle", UnityEngine.Random.Range(6, 9));
         WillysAnimator.SetInteger("WhichWeapon", 4);
@@ -1101,9 +1111,9 @@ public class PlayerDetection : MonoBehaviour
         if (WhichWeapon < 5)
             WeaponsArray[WhichWeapon].SetActive(false);
         WeaponsArray[4].SetActive(true);
-        WeaponDamage = (int) (150 * StaticVariables.damageUpgrade[WhichWeapon]);
         WhichWeapon = 4;
         StaticVariables.WeaponState[WhichWeapon] = 2;
+        WeaponDamage = (int) (150 * StaticVariables.damageUpgrade[WhichWeapon]);
         
         WillysAnimator.SetFloat("WeaponIdle", UnityEngine.Random.Range(9, 12));
         WillysAnimator.SetInteger("Move", 0); //idle
@@ -1124,9 +1134,9 @@ public class PlayerDetection : MonoBehaviour
         if (WhichWeapon < 5)
             WeaponsArray[WhichWeapon].SetActive(false);
 
-        WeaponDamage = (int) (1 * StaticVariables.damageUpgrade[WhichWeapon]);
         WhichWeapon = 6;
         StaticVariables.WeaponState[WhichWeapon] = 2;
+        WeaponDamage = (int) (1 * StaticVariables.damageUpgrade[WhichWeapon]);
 
         WillysAnimator.SetFloat("WeaponIdle", 0);
         WillysAnimator.SetInteger("WhichWeapon", 0);

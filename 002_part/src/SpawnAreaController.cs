@@ -58,13 +58,14 @@ public class SpawnAreaController : MonoBehaviour {
 				else if(transform.name == "MachineGun")
 				{
 					StaticVariables.WeaponState[4] = 1;
-					if(StaticVariables.machinegunBulletCount < 10){
-						StaticVariables.machinegunBulletCount = 10;
+					// The machine gun's clip holds 50; its spare sets have the same floor of 10 as
+					// the other weapons'.
+					if(StaticVariables.machinegunBulletCount < 50){
+						StaticVariables.machinegunBulletCount = 50;
 						PlayerPrefs.SetInt("machinegunBulletCount",StaticVariables.machinegunBulletCount);
 					}
-					// The machine gun's reserve floor is 50, unlike the other weapons' 10.
-					if( StaticVariables.machinegunBulletSet < 50){
-						StaticVariables.machinegunBulletSet = 50;
+					if( StaticVariables.machinegunBulletSet < 10){
+						StaticVariables.machinegunBulletSet = 10;
 						PlayerPrefs.SetInt("machinegunBulletSet" , StaticVariables.machinegunBulletSet);
 					}
 					PlayerPrefs.Save();

@@ -130,7 +130,7 @@ public class SpiderAI : MonoBehaviour {
                             // focus has a larger angle than this one. The assignment to
                             // ForAngleCheck inside the condition is a side effect that keeps the
                             // last compared enemy.
-                            if (PublicScript.WillyangleDot < StaticVariables.attackAngle || (bool)(StaticVariables.EnemyObject != null) && (!(ForAngleCheck = (PublicEnemyAI)StaticVariables.EnemyObject.GetComponent(typeof(PublicEnemyAI))) || ForAngleCheck.WillyangleDot < PublicScript.WillyangleDot)) {
+                            if (PublicScript.WillyangleDot < StaticVariables.attackAngle || (bool)(StaticVariables.EnemyObject != null) && (!(ForAngleCheck = (PublicEnemyAI)StaticVariables.EnemyObject.GetComponent(typeof(PublicEnemyAI))) || ForAngleCheck.WillyangleDot > PublicScript.WillyangleDot)) {
                                 // The reaction flag is re-armed only when focus moves to a
                                 // different enemy, not every frame it stays here.
                                 if (StaticVariables.EnemyObject != transform) {

@@ -144,10 +144,10 @@ public class WareWolfAI : MonoBehaviour
 						// straight ahead of where the hero faces.
 						PublicScript.WillyangleDot = Vector3.Angle(losToWilly,willyForward);
 
-						// Becomes the target if inside the attack angle and either closer to the
-						// hero's facing than the cached rival, or no target exists, or no rival is
-						// cached while a target does exist.
-						if ( (PublicScript.WillyangleDot < StaticVariables.attackAngle ) && ( ((ForAngleCheck != null && ForAngleCheck.WillyangleDot > PublicScript.WillyangleDot ) || (StaticVariables.EnemyObject == null)) || (ForAngleCheck == null && StaticVariables.EnemyObject != null ) ) )              // angle of attack allowed
+						// Becomes the target if inside the attack angle and either no farther from
+						// the hero's facing than the cached rival, or no target exists, or no rival
+						// is cached while a target does exist.
+						if ( (PublicScript.WillyangleDot < StaticVariables.attackAngle ) && ( ((ForAngleCheck != null && ForAngleCheck.WillyangleDot >= PublicScript.WillyangleDot ) || (StaticVariables.EnemyObject == null)) || (ForAngleCheck == null && StaticVariables.EnemyObject != null ) ) )              // angle of attack allowed
 						{
 							if(StaticVariables.EnemyObject != null)
 							{

@@ -15,7 +15,7 @@ public class collider_detector : MonoBehaviour
     {
         // Only a baseball clone breaks the pot, and only while an action is pending and weapon 5
         // is held.
-        if (other.transform.name == "baseball (Clone)" && StaticVariables.actionEnter && StaticVariables.whatWeaponHolding == 5)
+        if (other.transform.name == "baseball(Clone)" && StaticVariables.actionEnter && StaticVariables.whatWeaponHolding == 5)
         {
             breakIt();
             StaticVariables.actionEnter = false;

@@ -1,0 +1,53 @@
+using GoogleMobileAds.Api;
+using GoogleMobileAds.Common;
+using UnityEngine;
+
+/// <summary>
+/// The "Ad" object that the game's scripts send adAction to: 0 shows the full-screen ad, 1 shows
+/// the banner and 2 hides it. The next full-screen ad is loaded as soon as one closes.
+/// </summary>
+public class AdManager : MonoBehaviour, IAdListener
+{
+    public string bannerUnitId;
+    public string interstitialUnitId;
+    internal IGoogleMobileAdsBannerClient banner;
+    internal IGoogleMobileAdsInterstitialClient interstitial;
+
+    void Awake()
+    {
+        banner = new StandInAdClient(this);
+        banner.CreateBannerView(bannerUnitId, new AdSize(320, 50), AdPosition.Bottom);
+        banner.LoadAd(new AdRequest());
+        interstitial = new StandInAdClient(this);
+        interstitial.CreateInterstitialAd(interstitialUnitId);
+        interstitial.LoadAd(new AdRequest());
+    }
+
+    public void adAction(int action)
+    {
+        switch (action)
+        {
+            case 0:
+                if (interstitial.IsLoaded())
+                    interstitial.ShowInterstitial();
+                break;
+            case 1:
+                banner.ShowBannerView();
+                break;
+            case 2:
+                banner.HideBannerView();
+                break;
+        }
+    }
+
+    void IAdListener.FireAdClosed()
+    {
+        interstitial.LoadAd(new AdRequest());
+    }
+
+    void IAdListener.FireAdLoaded() { }
+    void IAdListener.FireAdFailedToLoad(string message) { }
+    void IAdListener.FireAdOpened() { }
+    void IAdListener.FireAdClosing() { }
+    void IAdListener.FireAdLeftApplication() { }
+}

@@ -1,0 +1,128 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The one shared helper: it does the engine's part for a test, building in code the objects that a
+/// scene or prefab would hold, with the game's real components.
+/// </summary>
+static class Build
+{
+    /// <summary>A new run of the player in the named scene: no objects, saved state or shared state.</summary>
+    public static void Fresh(string scene = "Home")
+    {
+        var prefs = Path.Combine(Path.GetTempPath(), "game-tests-playerprefs.txt");
+        Environment.SetEnvironmentVariable("PLAYER_PREFS_FILE", prefs);
+        File.Delete(prefs);
+        typeof(StaticVariables).TypeInitializer.Invoke(null, null);
+        Engine.Reset(scene);
+        Engine.SceneBuilder = null;
+        UnityEngine.Random.InitState(0);
+        Handheld.played.Clear();
+        Application.platform = RuntimePlatform.LinuxPlayer;
+        InApp.oneTimeClicked = true;
+        Joystick.actionOn = false;
+        Joystick.position = Vector2.zero;
+    }
+
+    public static void Frames(int count = 1) => Engine.Run(count);
+
+    public static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)
+    {
+        var go = new GameObject(name);
+        go.transform.parent = parent;
+        go.transform.localPosition = new Vector3(x, y, z);
+        return go;
+    }
+
+    /// <summary>An inactive object, so its scripts wake only when the test has set them up.</summary>
+    public static GameObject Inactive(string name)
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        return go;
+    }
+
+    /// <summary>
+    /// Fills each unset GameObject, Transform and UI field with a new inactive object of that name,
+    /// as the scene's references would be. A Transform field gets a body, for the prefabs that fly.
+    /// </summary>
+    public static T Fill<T>(T component)
+    {
+        foreach (var f in component.GetType().GetFields().Where(f => f.GetValue(component) == null))
+        {
+            if (f.FieldType == typeof(GameObject))
+                f.SetValue(component, Inactive(f.Name));
+            else if (f.FieldType == typeof(Transform))
+                f.SetValue(component, Inactive(f.Name).AddComponent<Rigidbody>().transform);
+            else if (typeof(Graphic).IsAssignableFrom(f.FieldType))
+                f.SetValue(component, new GameObject(f.Name, typeof(RectTransform), f.FieldType).GetComponent(f.FieldType));
+        }
+        return component;
+    }
+
+    public static Animator States(Animator animator, params string[] nameAndTag)
+    {
+        for (int i = 0; i < nameAndTag.Length; i += 2) animator.AddState(nameAndTag[i], nameAndTag[i + 1]);
+        return animator;
+    }
+
+    /// <summary>
+    /// The player "Willy_IN_Tpose" with its HUD, energy bar, camera and die effect, started by one
+    /// frame. Its Animator's states carry the tags that PlayerDetection reads.
+    /// </summary>
+    public static PlayerDetection Player(float x = 0, float z = 0)
+    {
+        new GameObject("EnergyLevel", typeof(RectTransform));
+        new GameObject("Main Camera", typeof(Camera), typeof(GrayscaleEffect)) { tag = "MainCamera" }.GetComponent<GrayscaleEffect>().enabled = false;
+        new GameObject("WILLY_DIE_EFFECT", typeof(willy_die_effect));
+        var go = Inactive("Willy_IN_Tpose");
+        go.tag = "Player";
+        go.transform.position = new Vector3(x, 0, z);
+        States(go.AddComponent<Animator>(), "idle", "idle", "attack", "WillyAttacks", "pistol", "PistolAttacks",
+            "magazine", "MagazineLoading", "cartridge", "CatridgeLoading", "reaction", "WillyReactions");
+        var body = go.AddComponent<CharacterController>();
+        body.radius = 0.15f;
+        body.center = new Vector3(0, 0.5f, 0);
+        body.height = 1f;
+        var player = go.AddComponent<PlayerDetection>();
+        player.WeaponsArray = Enumerable.Range(0, 5).Select(i => Inactive("weapon" + i)).ToArray();
+        Fill(player).normal_ui.SetActive(true);
+        go.AddComponent<SpawnerAI>().enabled = false;
+        go.AddComponent<PlayerMovement>();
+        go.AddComponent<mouseRotation>();
+        go.AddComponent<PatchPos>();
+        go.SetActive(true);
+        Frames();
+        return player;
+    }
+
+    /// <summary>
+    /// An enemy prefab as the scene's would be: Animator with its tagged states, agent, box,
+    /// PublicEnemyAI, effects, the AI, a model (child 0), "LifeBar" and "RayStartPoint".
+    /// </summary>
+    public static GameObject Enemy<T>(string name) where T : MonoBehaviour
+    {
+        var prefab = Engine.Prefab(name, typeof(Animator), typeof(NavMeshAgent), typeof(BoxCollider), typeof(PublicEnemyAI));
+        States(prefab.GetComponent<Animator>(), "idle", "idle", "attack", "EnemyAttacks", "reaction", "EnemyReactions", "die", "EnemyDie");
+        prefab.GetComponent<NavMeshAgent>().stoppingDistance = 0.4f;
+        prefab.GetComponent<BoxCollider>().center = new Vector3(0, 0.5f, 0);
+        var effects = prefab.AddComponent<effect_setting>();
+        effects.dieEffect = effects.hitEffect = effects.venomEffect = effects.screechEffect = Engine.Prefab("effect");
+        var ai = prefab.AddComponent<T>();
+        Fill(ai);
+        Obj("model", prefab.transform).AddComponent<Renderer>().sharedMaterials = new[] { new Material(Shader.Find("Legacy Shaders/Diffuse")), new Material(Shader.Find("Legacy Shaders/Diffuse")) };
+        Obj("bar", Obj("LifeBar", prefab.transform).transform).AddComponent<Renderer>();
+        Obj("RayStartPoint", prefab.transform, 0, 0.3f, 0.2f);
+        return prefab;
+    }
+
+    /// <summary>Places a copy of the prefab, as a spawner would.</summary>
+    public static T Spawn<T>(GameObject prefab, float x, float z) where T : Component =>
+        ((GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(x, 0, z), Quaternion.identity)).GetComponent<T>();
+}
