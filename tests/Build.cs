@@ -73,6 +73,27 @@ static class Build
     }
 
     /// <summary>
+    /// Plays frames as the animator controller would: a set trigger moves at once to the state that
+    /// next names (null while the current state lets no transition out), and a state that has
+    /// played to its end goes back to "idle".
+    /// </summary>
+    public static void Animate(Animator animator, int frames, string trigger, Func<Animator, string> next)
+    {
+        for (int i = 0; i < frames; i++)
+        {
+            string state = animator.GetBool(trigger) ? next(animator) : null;
+            if (state != null)
+            {
+                animator.ResetTrigger(trigger);
+                animator.Play(state, 0, 0);
+            }
+            else if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1)
+                animator.Play("idle", 0, 0);
+            Frames();
+        }
+    }
+
+    /// <summary>
     /// The player "Willy_IN_Tpose" with its HUD, energy bar, camera and die effect, started by one
     /// frame. Its Animator's states carry the tags that PlayerDetection reads.
     /// </summary>
@@ -100,6 +121,31 @@ static class Build
         go.SetActive(true);
         Frames();
         return player;
+    }
+
+    /// <summary>
+    /// The level's GameController, asleep after its Awake as in the scene, with the player and the
+    /// level's objects and prefabs. Setting it active runs one step.
+    /// </summary>
+    public static GameController Controller(string scene)
+    {
+        Fresh(scene);
+        var player = Player();
+        Obj("analytic", Obj("AnalyticParent").transform).SetActive(false);
+        var controller = Inactive("GameController").AddComponent<GameController>();
+        controller.WillyPlayer = player.transform;
+        controller.Enemy_Collider_Array = Enumerable.Range(0, 17).Select(i => Engine.Prefab("EnemyCollider" + i)).ToArray();
+        controller.weaponsArray = Enumerable.Range(0, 4).Select(i => Inactive("weapon pickup" + i)).ToArray();
+        controller.graveyardBonusPos = Enumerable.Range(0, 6).Select(i => Obj("bonus" + i, null, i, 0, 5).transform).ToArray();
+        controller.topFloorFirst = Obj("top floor").AddComponent<MeshCollider>();
+        controller.topFloorFirst.enabled = false;
+        controller.EnemyBoss = Engine.Prefab("Boss");
+        controller.grimreaperDummy = Engine.Prefab("dummy");
+        controller.Diamond = Engine.Prefab("Diamond");
+        controller.HealthPack = Engine.Prefab("HealthPack");
+        controller.enemy_boss_explotion = Engine.Prefab("explosion");
+        Fill(controller).gameObject.SetActive(true);
+        return controller;
     }
 
     /// <summary>

@@ -97,7 +97,8 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) => objects.Add(go);
 
-        internal static IEnumerable<GameObject> Objects() => objects.Where(g => !g.destroyed).ToList();
+        /// <summary>Every live object, active or not (stand-in only).</summary>
+        public static List<GameObject> Objects() => objects.Where(g => !g.destroyed).ToList();
         internal static IEnumerable<GameObject> Roots() => Objects().Where(g => g.transform.parent == null);
 
         internal static List<T> Live<T>() where T : Behaviour =>
