@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -60,7 +59,7 @@ static class Build
                 f.SetValue(component, Inactive(f.Name));
             else if (f.FieldType == typeof(Transform))
                 f.SetValue(component, Inactive(f.Name).AddComponent<Rigidbody>().transform);
-            else if (typeof(Graphic).IsAssignableFrom(f.FieldType))
+            else if (f.FieldType.Namespace == "UnityEngine.UI")
                 f.SetValue(component, new GameObject(f.Name, typeof(RectTransform), f.FieldType).GetComponent(f.FieldType));
         }
         return component;

@@ -45,6 +45,7 @@ namespace UnityEngine
             Input.Clear();
             Physics.Reset();
             PlayerPrefs.Reload();
+            Purchasing.UnityPurchasing.approveNext = false;
             SceneManager.active = sceneName;
         }
 

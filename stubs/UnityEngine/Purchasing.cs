@@ -71,7 +71,7 @@ namespace UnityEngine.Purchasing
 
     public static class UnityPurchasing
     {
-        static bool approveNext;
+        internal static bool approveNext;
 
         /// <summary>Stand-in only, for a test: the next purchase is paid.</summary>
         public static void ApproveNextPurchase() => approveNext = true;
