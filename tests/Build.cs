@@ -151,19 +151,20 @@ static class Build
     /// An enemy prefab as the scene's would be: Animator with its tagged states, agent, box,
     /// PublicEnemyAI, effects, the AI, a model (child 0), "LifeBar" and "RayStartPoint".
     /// </summary>
-    public static GameObject Enemy<T>(string name) where T : MonoBehaviour
+    public static GameObject Enemy(string name, Type kind)
     {
         var prefab = Engine.Prefab(name, typeof(Animator), typeof(NavMeshAgent), typeof(BoxCollider), typeof(PublicEnemyAI));
         States(prefab.GetComponent<Animator>(), "idle", "idle", "attack", "EnemyAttacks", "reaction", "EnemyReactions", "die", "EnemyDie");
         prefab.GetComponent<NavMeshAgent>().stoppingDistance = 0.4f;
         prefab.GetComponent<BoxCollider>().center = new Vector3(0, 0.5f, 0);
+        prefab.GetComponent<BoxCollider>().size = new Vector3(0.4f, 1, 0.4f);
         var effects = prefab.AddComponent<effect_setting>();
         effects.dieEffect = effects.hitEffect = effects.venomEffect = effects.screechEffect = Engine.Prefab("effect");
-        var ai = prefab.AddComponent<T>();
-        Fill(ai);
+        var ai = Fill(prefab.AddComponent(kind));
+        kind.GetField("lifeBarRatio")?.SetValue(ai, 0.1f);
         Obj("model", prefab.transform).AddComponent<Renderer>().sharedMaterials = new[] { new Material(Shader.Find("Legacy Shaders/Diffuse")), new Material(Shader.Find("Legacy Shaders/Diffuse")) };
         Obj("bar", Obj("LifeBar", prefab.transform).transform).AddComponent<Renderer>();
-        Obj("RayStartPoint", prefab.transform, 0, 0.3f, 0.2f);
+        Obj("RayStartPoint", prefab.transform, 0, 0.3f, 0.1f);
         return prefab;
     }
 
