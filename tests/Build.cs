@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -12,13 +13,18 @@ using Xunit;
 /// </summary>
 static class Build
 {
+    // The shared state as the game starts, to put back before each test.
+    static readonly (FieldInfo field, object value)[] Initial = typeof(StaticVariables).GetFields().Select(f => (f, Copy(f.GetValue(null)))).ToArray();
+
+    static object Copy(object value) => value is Array array ? array.Clone() : value;
+
     /// <summary>A new run of the player in the named scene: no objects, saved state or shared state.</summary>
     public static void Fresh(string scene = "Home")
     {
         var prefs = Path.Combine(Path.GetTempPath(), "game-tests-playerprefs.txt");
         Environment.SetEnvironmentVariable("PLAYER_PREFS_FILE", prefs);
         File.Delete(prefs);
-        typeof(StaticVariables).TypeInitializer.Invoke(null, null);
+        foreach (var (field, value) in Initial) field.SetValue(null, Copy(value));
         Engine.Reset(scene);
         Engine.SceneBuilder = null;
         UnityEngine.Random.InitState(0);

@@ -1,10 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Satan's fight in Hell, after GoblinAI and GrimReaperAI. Satan is placed in the scene, so he does
-/// not count himself in: PlayerDetection starts the Hell count at 1 and he holds index 1. He chases
-/// the player, takes the player's focus, attacks only while he holds StaticVariables.EnemyLock and
-/// is idle, and takes damage through his animation events.
+/// Satan's fight in Hell, after GoblinAI and GrimReaperAI. He counts himself in when GameController
+/// first shows him, chases the player, takes the player's focus, attacks only while his index holds
+/// StaticVariables.EnemyLock and he is idle, and takes damage through his animation events.
 /// </summary>
 [System.Serializable]
 public class satanAI : MonoBehaviour
@@ -21,12 +20,18 @@ public class satanAI : MonoBehaviour
 	public PublicEnemyAI PublicScript;
 	public PublicEnemyAI ForAngleCheck;
 	public PlayerDetection WillyPlayerScript;
-	public int localIndex = 1;
+	public int localIndex;
 	public Shader outline_difuse;
 	public Shader difuse;
 	public Transform lifeBar;
 	public float lifeBarRatio;
 	public int enemyHelthConst;
+
+	public virtual void Awake()
+	{
+		StaticVariables.EnemyNo_Instatntiate++;
+		localIndex = StaticVariables.EnemyNo_Instatntiate;
+	}
 
 	public virtual void Start()
 	{
