@@ -273,6 +273,98 @@ public class LevelTests
     }
 
     [Fact]
+    public void TheSecondLevelCameraOpensItsDoorThenShrinksTheSection()
+    {
+        Build.Fresh("SchoolLevel");
+        var player = Build.Player();
+        new GameObject("Rainbow").SetActive(true);
+        var cam = Build.Inactive("secCamera").AddComponent<CameraEffectsSecondLevel>();
+        cam.gameObject.AddComponent<Camera>();
+        cam.player = player.gameObject;
+        cam.target = new[] { new GameObject("door", typeof(Animator)).transform, Build.Obj("Section").transform };
+        cam.target[1].localScale = new Vector3(1, 1, 10);
+        cam.viewPos = new[] { Build.Obj("view0").transform, Build.Obj("view1").transform };
+        cam.gameObject.SetActive(true);
+        Build.Frames(120);
+        Assert.Same(cam.target[0].gameObject, StaticVariables.CurrentDoor);
+        Assert.False(cam.target[0].GetComponent<Animator>().enabled || cam.gameObject.activeSelf);
+        cam.gameObject.SetActive(true);
+        Build.Frames(10);
+        Assert.Equal(new Vector3(0, 0, 1.6f), cam.doorOpenEffect.transform.position);
+        Assert.Equal(3f, cam.target[1].localScale.z);
+        Build.Frames(250);
+        Assert.Equal(2, cam.GamePlay_No);
+        Assert.True(cam.mainCam.activeSelf);
+    }
+
+    [Fact]
+    public void TheUfoComesDownAndItsGrowingBeamStartsTheSpawner()
+    {
+        Build.Fresh("Graveyard");
+        var player = Build.Player();
+        player.GetComponent<SpawnerAI>().EnemyArray = new GameObject[0];
+        var ufo = new GameObject("UFO_school", typeof(ufo_school_intro)).GetComponent<ufo_school_intro>();
+        ufo.transform.position = new Vector3(0, 10, -30);
+        ufo.ufolight = Build.Obj("light", ufo.transform);
+        ufo.ufolight.transform.localScale = new Vector3(1, 0, 1);
+        Build.Frames(100);
+        Assert.InRange(ufo.transform.position.z, -27f, -26.9f);
+        Assert.InRange(ufo.ufolight.transform.localScale.y, 0.9f, 1.1f);
+        var beam = Build.Obj("beam", ufo.transform).AddComponent<ScaleUfoLight>();
+        beam.player = player.gameObject;
+        Build.Frames(160);
+        Assert.True(player.GetComponent<SpawnerAI>().enabled && ufo != null);
+        Build.Frames(300);
+        Assert.True(ufo == null);
+    }
+
+    [Fact]
+    public void AGraveyardEnemyRisesWhenTheSparkReachesIt()
+    {
+        var controller = Build.Controller("Graveyard");
+        var spawner = controller.WillyPlayer.GetComponent<SpawnerAI>();
+        var floor = new GameObject("floor", typeof(BoxCollider)) { tag = "Spawnable" };
+        floor.GetComponent<BoxCollider>().size = new Vector3(20, 0.2f, 20);
+        floor.transform.position = new Vector3(0, -0.1f, 0);
+        spawner.EnemyArray = Enumerable.Repeat(Build.Enemy("Alien", typeof(AlienAI)), 7).ToArray();
+        new GameObject("alien_weapon_point");
+        spawner.enemy_spawner_obj = Engine.Prefab("spawn effect");
+        spawner.isGraveYard = true;
+        spawner.FireGlobe = Build.Obj("fire globe").transform;
+        spawner.spark = Build.Inactive("spark");
+        spawner.spark.transform.parent = spawner.transform;
+        spawner.spark.AddComponent<move_spark>();
+        spawner.SpawnerTough = 5;
+        spawner.enabled = true;
+        Build.Frames();
+        var enemy = Engine.Objects().Single(g => g.name == "Alien(Clone)");
+        Assert.True(!enemy.activeSelf && spawner.spark.activeSelf);
+        Build.Frames(45);
+        Assert.True(!enemy.activeSelf && !spawner.spark.activeSelf);
+        Assert.Equal(enemy.transform.position, spawner.spark.transform.position);
+        Build.Frames(35);
+        Assert.True(enemy.activeSelf);
+    }
+
+    [Fact]
+    public void SatanBlinksAwayAndComesBackAtASpawnPoint()
+    {
+        Build.Controller("Hell");
+        new GameObject("Willy_IN_Tpose");
+        var satan = Build.Spawn<satanAI>(Build.Enemy("Satan", typeof(satanAI)), 0, 4);
+        var blink = Build.Inactive("blink").AddComponent<SatanBlink>();
+        blink.satan = satan.gameObject;
+        blink.satanAIScript = satan;
+        blink.satanSpawnPos = Enumerable.Range(0, 5).Select(i => Build.Obj("spawn" + i, null, 10, 0, i).gameObject).ToArray();
+        blink.gameObject.SetActive(true);
+        Build.Frames(45);
+        Assert.False(satan.gameObject.activeSelf || satan.enabled);
+        Build.Frames(250);
+        Assert.True(satan.gameObject.activeSelf && satan.enabled && !blink.enabled);
+        Assert.Equal(10f, satan.transform.position.x);
+    }
+
+    [Fact]
     public void TheFirstDoorsCameraHandsTheViewBackWhenItsAnimationEnds()
     {
         Build.Fresh();
