@@ -87,7 +87,7 @@ static class Program
     // that has played to its end goes back to idle.
     static readonly (string trigger, string state, string message, int argument)[] Clips =
     {
-        ("AttackTrigger", "attack", "EnemyReactionEvent", 7), ("ReactionTrigger", "reaction", "WillyGotHit", 10),
+        ("AttackTrigger", "attack", "EnemyReactionEvent", 7), ("ReactionTrigger", "reaction", "WillyGotHit", 5),
         ("attack_trigger", "attack", "WillyReactionEvent", 1), ("reaction_trigger", "reaction", "EnemyReactionStartEvent", 0),
         ("block_trigger", "block", "EnemyBlockStartEvent", 0), ("die_trigger", "die", "dieEvent", 0),
     };

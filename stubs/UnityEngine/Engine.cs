@@ -66,18 +66,19 @@ namespace UnityEngine
                 frame++;
                 Time.Advance(step);
                 foreach (var b in Behaviours().Where(b => !b.started))
-                {
-                    b.started = true;
-                    Call(b, "Start", null, false);
-                }
+                    if (b.isActiveAndEnabled)
+                    {
+                        b.started = true;
+                        Call(b, "Start", null, false);
+                    }
                 Physics.Step();
-                foreach (var b in Behaviours()) Call(b, "Update", null, false);
+                Send("Update");
                 RunInvokes();
                 RunRoutines();
                 foreach (var a in Live<Animator>()) a.Advance(Time.deltaTime);
-                foreach (var b in Behaviours()) Call(b, "LateUpdate", null, false);
+                Send("LateUpdate");
                 GUI.drawn.Clear();
-                foreach (var b in Behaviours()) Call(b, "OnGUI", null, false);
+                Send("OnGUI");
                 RunDestroys();
                 foreach (var op in loads.ToList()) op.Step();
                 if (pendingScene != null) SwitchScene();
@@ -106,6 +107,13 @@ namespace UnityEngine
             Objects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).Where(c => c.isActiveAndEnabled).ToList();
 
         static List<MonoBehaviour> Behaviours() => Live<MonoBehaviour>().Where(b => b.awoken).ToList();
+
+        // A behaviour that an earlier one switched off or destroyed this frame is passed over.
+        static void Send(string message)
+        {
+            foreach (var b in Behaviours().Where(b => b.started))
+                if (b.isActiveAndEnabled) Call(b, message, null, false);
+        }
 
         // Runs a change to an object's active flag or parent, then sends Awake, OnEnable or
         // OnDisable to each object whose active-in-hierarchy state changed.

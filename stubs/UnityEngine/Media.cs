@@ -107,7 +107,6 @@ namespace UnityEngine
         public AudioClip clip;
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = clip != null;
-        public void Stop() => isPlaying = false;
     }
 
     public static class AudioListener
@@ -150,7 +149,6 @@ namespace UnityEngine
         public static bool GetKeyDown(string name) => keys.Contains(name.ToLowerInvariant());
         public static bool GetKeyDown(KeyCode key) => GetKeyDown(key.ToString());
         public static Touch[] touches => touchList.ToArray();
-        public static int touchCount => touchList.Count;
 
         internal static void Clear()
         {

@@ -14,7 +14,7 @@ namespace UnityEngine
         public Vector3 size = Vector3.one;
 
         // The box's eight corners through the transform, bounded on the world axes.
-        internal (Vector3 min, Vector3 max) WorldBox()
+        internal virtual (Vector3 min, Vector3 max) WorldBox()
         {
             var min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
             var max = -min;
@@ -41,14 +41,22 @@ namespace UnityEngine
         public float radius = 0.5f;
         public float height = 2f;
         internal override Vector3 LocalSize() => new Vector3(radius * 2, height, radius * 2);
+
+        // An upright capsule: turning the body does not turn its box.
+        internal override (Vector3 min, Vector3 max) WorldBox()
+        {
+            var half = Vector3.Scale(transform.lossyScale, LocalSize()) / 2;
+            var middle = transform.TransformPoint(center);
+            return (middle - half, middle + half);
+        }
         public void Move(Vector3 motion) => transform.position += motion;
     }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1f;
-        public void AddForce(Vector3 force) => velocity += force * (Time.fixedDeltaTime / mass);
+        // A force acts for one physics step on a body of mass 1.
+        public void AddForce(Vector3 force) => velocity += force * Time.fixedDeltaTime;
     }
 
     public class Collision

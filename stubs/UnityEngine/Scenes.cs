@@ -56,7 +56,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => Values[key] = value;
         public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
         public static void SetFloat(string key, float value) => Values[key] = value;
-        public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void DeleteAll() => Values.Clear();
 
         public static void Save() => File.WriteAllLines(FilePath, Values.Select(p =>
