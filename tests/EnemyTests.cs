@@ -25,13 +25,13 @@ public class EnemyTests
     }
 
     [Theory]
-    [InlineData("Home", "Goblin", typeof(GoblinAI))]
-    [InlineData("SchoolLevel", "GiantSpider", typeof(SpiderAI))]
-    [InlineData("SchoolLevel", "Warewolf", typeof(WareWolfAI))]
-    [InlineData("Graveyard", "Alien", typeof(AlienAI))]
-    [InlineData("Graveyard", "GrimReaper", typeof(GrimReaperAI))]
-    [InlineData("Hell", "Satan", typeof(satanAI))]
-    public void EachEnemyChasesTakesFocusAttacksUnderTheLockAndDiesIntoADrop(string scene, string name, Type kind)
+    [InlineData("Home", "Goblin", typeof(GoblinAI), "")]
+    [InlineData("SchoolLevel", "GiantSpider", typeof(SpiderAI), "spider_venom_point")]
+    [InlineData("SchoolLevel", "Warewolf", typeof(WareWolfAI), "")]
+    [InlineData("Graveyard", "Alien", typeof(AlienAI), "alien_weapon_point")]
+    [InlineData("Graveyard", "GrimReaper", typeof(GrimReaperAI), "Cube1_effect_right_hand Cube2_effect_left_hand")]
+    [InlineData("Hell", "Satan", typeof(satanAI), "")]
+    public void EachEnemyChasesTakesFocusAttacksUnderTheLockAndDiesIntoADrop(string scene, string name, Type kind, string attackPoints)
     {
         var player = Level(scene);
         var enemy = Spawn(name, kind, 2);
@@ -44,6 +44,8 @@ public class EnemyTests
         Assert.True(target.WillyCAnHitEnemy);
         Assert.Same(enemy.transform, StaticVariables.EnemyObject);
         Assert.True(animator.GetBool("attack_trigger") && StaticVariables.LockAttackingEnemy);
+        if (attackPoints != "")
+            Assert.Single(attackPoints.Split(' '), point => GameObject.Find(point) != null);
 
         player.EnemyReactionEvent(7);
         Assert.True(animator.GetBool("reaction_trigger") || animator.GetBool("block_trigger"));
