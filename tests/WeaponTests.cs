@@ -21,6 +21,8 @@ public class WeaponTests
         var p = Player();
         Assert.Equal(2, StaticVariables.WeaponState[6]);
         Assert.Equal(30f, StaticVariables.attackAngle);
+        // The pistol's upgrade as saved and loaded earlier in the run.
+        PlayerPrefs.SetFloat("damageUpgrade1", 2f);
         StaticVariables.damageUpgrade[1] = 2f;
         var selects = new (Action select, int weapon, string name, int damage, float angle)[]
         {
