@@ -4,14 +4,19 @@ using UnityEngine;
 
 /// <summary>
 /// The "Ad" object that the game's scripts send adAction to: 0 shows the full-screen ad, 1 shows
-/// the banner and 2 hides it. The next full-screen ad is loaded as soon as one closes.
+/// the banner, 2 hides it and 3 shows the video ad, which is watched when it closes. The next
+/// full-screen ad or video is loaded as soon as one closes.
 /// </summary>
 public class AdManager : MonoBehaviour, IAdListener
 {
     public string bannerUnitId;
     public string interstitialUnitId;
+    public string videoUnitId;
     internal IGoogleMobileAdsBannerClient banner;
     internal IGoogleMobileAdsInterstitialClient interstitial;
+    internal IGoogleMobileAdsInterstitialClient video;
+    internal bool videoWatched;
+    bool videoOpen;
 
     void Awake()
     {
@@ -21,6 +26,9 @@ public class AdManager : MonoBehaviour, IAdListener
         interstitial = new StandInAdClient(this);
         interstitial.CreateInterstitialAd(interstitialUnitId);
         interstitial.LoadAd(new AdRequest());
+        video = new StandInAdClient(this);
+        video.CreateInterstitialAd(videoUnitId);
+        video.LoadAd(new AdRequest());
     }
 
     public void adAction(int action)
@@ -37,12 +45,26 @@ public class AdManager : MonoBehaviour, IAdListener
             case 2:
                 banner.HideBannerView();
                 break;
+            case 3:
+                if (video.IsLoaded())
+                {
+                    videoOpen = true;
+                    video.ShowInterstitial();
+                }
+                break;
         }
     }
 
     void IAdListener.FireAdClosed()
     {
-        interstitial.LoadAd(new AdRequest());
+        if (videoOpen)
+        {
+            videoOpen = false;
+            videoWatched = true;
+            video.LoadAd(new AdRequest());
+        }
+        else
+            interstitial.LoadAd(new AdRequest());
     }
 
     void IAdListener.FireAdLoaded() { }

@@ -26,5 +26,20 @@ public class CallVideoAdd : MonoBehaviour
     public virtual void CallAd()
     {
         callOn = true;
+        adObject.SendMessage("adAction", 3);
+    }
+
+    // The reward is given once the ad object reports the video watched.
+    public virtual void Update()
+    {
+        AdManager ad = ((AdManager)adObject.GetComponent(typeof(AdManager)));
+        if (callOn && ad.videoWatched)
+        {
+            callOn = false;
+            ad.videoWatched = false;
+            StaticVariables.DiamonNo += rewardGemCount;
+            PlayerPrefs.SetInt("DiamonNo", StaticVariables.DiamonNo);
+            DiamondText.text = "x " + StaticVariables.DiamonNo;
+        }
     }
 }

@@ -71,8 +71,8 @@ public class exit_on_back_android : MonoBehaviour
 	public virtual void Update ()
 	{
         bool fullAD_Play=true;
-		// Same toggle as the back button, driven by the app pause state. It applies only outside
-		// the main menu and when no other panel is open.
+		// The app going to the background pauses once, as the back button does. It applies only
+		// outside the main menu and when no other panel is open.
 		if (paused&&!main_menu&&!StaticVariables.IsPanelActive)
         {
             if (!isPause){
@@ -80,12 +80,6 @@ public class exit_on_back_android : MonoBehaviour
                 willy.GetComponent<PlayerDetection>().IsGamePause();
                 bg.GetComponent<AudioManager>().PauseMusic();
                 isPause = true;
-            }
-            else {
-                pause_panel.SetActive(false);
-                willy.GetComponent<PlayerDetection>().Gameplay();
-                bg.GetComponent<AudioManager>().PlayMusic();
-                isPause = false;
             }
         }
         // fullAD_Play is always true, so this shows the ad once when pause begins and hides it

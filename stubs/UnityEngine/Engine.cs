@@ -58,6 +58,12 @@ namespace UnityEngine
         /// <summary>Clicks the GUI.Button with this text in the next frame.</summary>
         public static void ClickButton(string text) => GUI.clicked.Add(text);
 
+        /// <summary>The app goes to the background (true) or comes back (false).</summary>
+        public static void PauseApp(bool paused)
+        {
+            foreach (var b in Behaviours()) Call(b, "OnApplicationPause", paused, true);
+        }
+
         /// <summary>Plays frames at a fixed step of real time; scaled time follows Time.timeScale.</summary>
         public static void Run(int frames, float step = 0.02f)
         {
