@@ -83,6 +83,13 @@ namespace UnityEngine
                 RunRoutines();
                 foreach (var a in Live<Animator>()) a.Advance(Time.deltaTime);
                 Send("LateUpdate");
+                // Nothing is drawn, so a renderer is seen by the camera whenever it is on.
+                foreach (var r in Objects().SelectMany(g => g.components.OfType<Renderer>()).ToList())
+                {
+                    if (r.isVisible && !r.seen)
+                        foreach (var b in r.gameObject.components.OfType<MonoBehaviour>().Where(b => b.started).ToList()) Call(b, "OnBecameVisible", null, false);
+                    r.seen = r.isVisible;
+                }
                 GUI.drawn.Clear();
                 Send("OnGUI");
                 RunDestroys();

@@ -43,6 +43,7 @@ namespace UnityEngine
     {
         Material[] shared = { new Material(Shader.Find("Standard")) };
         bool instanced;
+        internal bool seen;
         public bool enabled = true;
 
         public Material[] sharedMaterials { get => shared; set { shared = value; instanced = false; } }
