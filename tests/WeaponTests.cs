@@ -21,12 +21,9 @@ public class WeaponTests
         var p = Player();
         Assert.Equal(2, StaticVariables.WeaponState[6]);
         Assert.Equal(30f, StaticVariables.attackAngle);
-        // The pistol's upgrade as saved and loaded earlier in the run.
-        PlayerPrefs.SetFloat("damageUpgrade1", 2f);
-        StaticVariables.damageUpgrade[1] = 2f;
         var selects = new (Action select, int weapon, string name, int damage, float angle)[]
         {
-            (p.BaseBallBatSelect, 0, "BASEBALL BAT", 4, 35), (p.BallSelect, 5, "BASEBALL", 3, 20), (p.PistolSelect, 1, "PISTOL", 20, 20),
+            (p.BaseBallBatSelect, 0, "BASEBALL BAT", 4, 35), (p.BallSelect, 5, "BASEBALL", 3, 20), (p.PistolSelect, 1, "PISTOL", 10, 20),
             (p.ShotGunSelect, 2, "SHOTGUN", 45, 20), (p.RifleSelect, 3, "ASSAULT RIFLE", 100, 20),
             (p.MachineGunSelect, 4, "MACHINE GUN", 150, 20), (p.HandSelect, 6, "HAND", 1, 30),
         };
@@ -45,13 +42,23 @@ public class WeaponTests
     public void RifleDamageUsesTheRifleUpgradeNotThePistolOne()
     {
         var p = Player();
+        PlayerPrefs.SetFloat("damageUpgrade1", 2.5f);
         p.PistolSelect();
-        StaticVariables.damageUpgrade[1] = 2.5f;
         p.RifleSelect();
         Assert.Equal(100, p.WeaponDamage);
-        StaticVariables.damageUpgrade[4] = 1.5f;
-        p.MachineGunSelect();
-        Assert.Equal(225, p.WeaponDamage);
+    }
+
+    [Fact]
+    public void AnUpgradeSavedBeforeANewStartHitsAtItsDamageOnTheFirstSelection()
+    {
+        Build.Fresh("Graveyard");
+        PlayerPrefs.SetFloat("damageUpgrade1", 1.5f);
+        PlayerPrefs.Save();
+        Engine.Reset("Graveyard");
+        var p = Build.Player();
+        p.WeaponSelectionMenuOn();
+        p.PistolSelect();
+        Assert.Equal(("2X", 15), (p.levelDamage.text, p.WeaponDamage));
     }
 
     static string Pistol(Animator a)

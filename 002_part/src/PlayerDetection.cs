@@ -984,10 +984,9 @@ public class PlayerDetection : MonoBehaviour
         WillysAnimator.SetFloat("WeaponIdle", 12);
         WillysAnimator.SetInteger("WhichWeapon", 0);
         WillysAnimator.SetInteger("dodge", 1);
-        // Damage is base times the saved upgrade multiplier; the multiplier is loaded by
-        // weaponstripe below, so this uses the value already in StaticVariables.
-        WeaponDamage = (int) (4 * StaticVariables.damageUpgrade[WhichWeapon]);
+        // Damage is base times the saved upgrade multiplier, which weaponstripe loads.
         weaponstripe();
+        WeaponDamage = (int) (4 * StaticVariables.damageUpgrade[WhichWeapon]);
     }
 
     public virtual void BallSelect()
@@ -1007,11 +1006,11 @@ public class PlayerDetection : MonoBehaviour
         WhichWeapon = 5;
         StaticVariables.WeaponState[WhichWeapon] = 2;
         // The ball has no model in WeaponsArray, so none is shown.
+        weaponstripe();
         WeaponDamage = (int) (3 * StaticVariables.damageUpgrade[WhichWeapon]);
         WillysAnimator.SetFloat("WeaponIdle", 1);
         WillysAnimator.SetInteger("WhichWeapon", 0);
         WillysAnimator.SetInteger("dodge", 1);
-        weaponstripe();
     }
 
     public virtual void PistolSelect()
@@ -1035,11 +1034,11 @@ public class PlayerDetection : MonoBehaviour
         WhichWeapon = 1;
         StaticVariables.WeaponState[WhichWeapon] = 2;
         
+        weaponstripe();
         WeaponDamage = (int) (10 * StaticVariables.damageUpgrade[WhichWeapon]);
         WillysAnimator.SetFloat("WeaponIdle", UnityEngine.Random.Range(2, 4));
         WillysAnimator.SetInteger("WhichWeapon", 1);
         WillysAnimator.SetInteger("dodge", 2);
-        weaponstripe();
     }
 
     public virtual void ShotGunSelect()
@@ -1062,11 +1061,11 @@ public class PlayerDetection : MonoBehaviour
         WhichWeapon = 2;
         StaticVariables.WeaponState[WhichWeapon] = 2;
         
+        weaponstripe();
         WeaponDamage = (int) (45 * StaticVariables.damageUpgrade[WhichWeapon]);
         WillysAnimator.SetFloat("WeaponIdle", UnityEngine.Random.Range(4, 6));
         WillysAnimator.SetInteger("WhichWeapon", 0);
         WillysAnimator.SetInteger("dodge", 2);
-        weaponstripe();
     }
 
     public virtual void RifleSelect()
@@ -1088,12 +1087,12 @@ public class PlayerDetection : MonoBehaviour
 
         WhichWeapon = 3;
         StaticVariables.WeaponState[WhichWeapon] = 2;
+        weaponstripe();
         WeaponDamage = (int) (100 * StaticVariables.damageUpgrade[WhichWeapon]);
         
         WillysAnimator.SetFloat("WeaponIdle", UnityEngine.Random.Range(6, 9));
         WillysAnimator.SetInteger("WhichWeapon", 4);
         WillysAnimator.SetInteger("dodge", 3);
-        weaponstripe();
     }
 
     public virtual void MachineGunSelect()
@@ -1113,13 +1112,13 @@ public class PlayerDetection : MonoBehaviour
         WeaponsArray[4].SetActive(true);
         WhichWeapon = 4;
         StaticVariables.WeaponState[WhichWeapon] = 2;
+        weaponstripe();
         WeaponDamage = (int) (150 * StaticVariables.damageUpgrade[WhichWeapon]);
         
         WillysAnimator.SetFloat("WeaponIdle", UnityEngine.Random.Range(9, 12));
         WillysAnimator.SetInteger("Move", 0); //idle
         WillysAnimator.SetInteger("WhichWeapon", 5);
         WillysAnimator.SetInteger("dodge", 3);
-        weaponstripe();
     }
 
     public virtual void HandSelect()
@@ -1136,12 +1135,12 @@ public class PlayerDetection : MonoBehaviour
 
         WhichWeapon = 6;
         StaticVariables.WeaponState[WhichWeapon] = 2;
+        weaponstripe();
         WeaponDamage = (int) (1 * StaticVariables.damageUpgrade[WhichWeapon]);
 
         WillysAnimator.SetFloat("WeaponIdle", 0);
         WillysAnimator.SetInteger("WhichWeapon", 0);
         WillysAnimator.SetInteger("dodge", 1);
-        weaponstripe();
     }
 
     public virtual void GoToHome()
