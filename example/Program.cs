@@ -18,8 +18,8 @@ static class Program
 
     static int Main()
     {
-        PlayerPrefs.DeleteAll();
         Engine.Reset("Home");
+        PlayerPrefs.DeleteAll();
         BuildHome();
         Engine.Run(1);
         Show();
@@ -195,7 +195,8 @@ static class Program
         controller.WillyPlayer = willy.transform;
         controller.Enemy_Collider_Array = new[] { area };
         controller.DoorOpenKey = Make("DoorOpenKey");
-        controller.Diamond = Engine.Prefab("Diamond");
+        controller.Diamond = Engine.Prefab("Diamond", typeof(BoxCollider), typeof(DiamondPickup));
+        controller.Diamond.GetComponent<BoxCollider>().isTrigger = true;
         controller.HealthPack = Engine.Prefab("HealthPack");
         controller.gameObject.SetActive(true);
     }

@@ -146,11 +146,19 @@ static class Build
         controller.topFloorFirst.enabled = false;
         controller.EnemyBoss = Engine.Prefab("Boss");
         controller.grimreaperDummy = Engine.Prefab("dummy");
-        controller.Diamond = Engine.Prefab("Diamond");
+        controller.Diamond = Diamond();
         controller.HealthPack = Engine.Prefab("HealthPack");
         controller.enemy_boss_explotion = Engine.Prefab("explosion");
         Fill(controller).gameObject.SetActive(true);
         return controller;
+    }
+
+    /// <summary>The diamond drop's prefab: a trigger box with its pickup.</summary>
+    public static GameObject Diamond()
+    {
+        var diamond = Engine.Prefab("Diamond", typeof(BoxCollider), typeof(DiamondPickup));
+        diamond.GetComponent<BoxCollider>().isTrigger = true;
+        return diamond;
     }
 
     /// <summary>

@@ -233,7 +233,7 @@ public class LevelTests
         box.center = new Vector3(0, 0.2f, 0);
         var breaks = pot.AddComponent<collider_detector>();
         breaks.break_pot = Engine.Prefab("broken pot");
-        breaks.diamond = Engine.Prefab("Diamond");
+        breaks.diamond = Build.Diamond();
         breaks.diamondFlag = true;
         pot.SetActive(true);
         return pot;
@@ -254,6 +254,21 @@ public class LevelTests
         Assert.True(pot == null);
         Assert.Equal(1, StaticVariables.number_of_pots_broken);
         Assert.Contains(Engine.Objects(), g => g.name == "Diamond(Clone)");
+    }
+
+    [Fact]
+    public void WalkingIntoAPotsDiamondPicksItUpAsOneSavedGem()
+    {
+        Build.Fresh();
+        PlayerPrefs.SetInt("DiamonNo", 3);
+        var p = Build.Player();
+        Pot(1).GetComponent<collider_detector>().breakIt();
+        Joystick.position = new Vector2(0, 1);
+        Build.Frames(30);
+        Assert.Equal(("x 4", "x 4"), (p.DiamondText.text, p.diamondStoreCount.text));
+        Assert.DoesNotContain(Engine.Objects(), g => g.name == "Diamond(Clone)");
+        Engine.Reset("Home");
+        Assert.Equal(4, PlayerPrefs.GetInt("DiamonNo"));
     }
 
     [Fact]

@@ -105,7 +105,8 @@ public class PauseTests
         video.CallAd();
         Build.Frames(3);
         Assert.Equal(5, StaticVariables.DiamonNo);
-        Assert.Equal(5, PlayerPrefs.GetInt("DiamonNo", 0));
         Assert.Equal("x 5", GameObject.Find("diamondText").GetComponent<Text>().text);
+        Engine.Reset("Home");
+        Assert.Equal(5, PlayerPrefs.GetInt("DiamonNo", 0));
     }
 }

@@ -39,6 +39,7 @@ public class CallVideoAdd : MonoBehaviour
             ad.videoWatched = false;
             StaticVariables.DiamonNo += rewardGemCount;
             PlayerPrefs.SetInt("DiamonNo", StaticVariables.DiamonNo);
+            PlayerPrefs.Save();
             DiamondText.text = "x " + StaticVariables.DiamonNo;
         }
     }
