@@ -82,6 +82,29 @@ public class EnemyTests
     }
 
     [Fact]
+    public void OfTwoSpidersInReachOnlyTheOneNearerThePlayersFacingIsFocused()
+    {
+        var player = Level("SchoolLevel");
+        StaticVariables.WillyHitDistance = 3;
+        GameObject Spider(float degrees)
+        {
+            var spider = Spawn("GiantSpider", typeof(SpiderAI), 0);
+            // Each spider hides a venom point of its own.
+            Build.Obj("spider_venom_point", spider.transform);
+            spider.transform.position = Quaternion.Euler(0, degrees, 0) * new Vector3(0, 0, 2);
+            spider.GetComponent<NavMeshAgent>().speed = 0;
+            return spider;
+        }
+        var near = Spider(8).GetComponent<PublicEnemyAI>();
+        var wide = Spider(-22).GetComponent<PublicEnemyAI>();
+        Build.Frames(5);
+        Assert.Equal((near.transform, true, false), (StaticVariables.EnemyObject, near.WillyCAnHitEnemy, wide.WillyCAnHitEnemy));
+        player.transform.eulerAngles = new Vector3(0, -15, 0);
+        Build.Frames(5);
+        Assert.Equal((wide.transform, false, true), (StaticVariables.EnemyObject, near.WillyCAnHitEnemy, wide.WillyCAnHitEnemy));
+    }
+
+    [Fact]
     public void AReaperBesideAGoblinTakesTheNextIndex()
     {
         Level("Graveyard");
@@ -95,6 +118,7 @@ public class EnemyTests
     [InlineData(typeof(GoblinAI))]
     [InlineData(typeof(AlienAI))]
     [InlineData(typeof(GrimReaperAI))]
+    [InlineData(typeof(SpiderAI))]
     public void AFocusHeldByAnObjectWithoutPublicEnemyAIIsTakenOver(Type kind)
     {
         Level("Graveyard");

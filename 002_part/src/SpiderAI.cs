@@ -125,12 +125,12 @@ public class SpiderAI : MonoBehaviour {
                             Vector3 forward2 = playerObject.transform.forward;
                             float angle = Vector3.Angle(from, forward2);
                             PublicScript.WillyangleDot = angle;
-                            // This spider takes focus if the player faces it within attackAngle,
-                            // or if the current focus has no PublicEnemyAI, or if the current
-                            // focus has a larger angle than this one. The assignment to
-                            // ForAngleCheck inside the condition is a side effect that keeps the
-                            // last compared enemy.
-                            if (PublicScript.WillyangleDot < StaticVariables.attackAngle || (bool)(StaticVariables.EnemyObject != null) && (!(ForAngleCheck = (PublicEnemyAI)StaticVariables.EnemyObject.GetComponent(typeof(PublicEnemyAI))) || ForAngleCheck.WillyangleDot > PublicScript.WillyangleDot)) {
+                            // This spider takes focus only if the player faces it within
+                            // attackAngle, and then only if there is no focus, the current focus
+                            // has no PublicEnemyAI, or the current focus's angle is not smaller
+                            // than this one. The assignment to ForAngleCheck inside the condition
+                            // is a side effect that keeps the last compared enemy.
+                            if (PublicScript.WillyangleDot < StaticVariables.attackAngle && (StaticVariables.EnemyObject == null || !(ForAngleCheck = (PublicEnemyAI)StaticVariables.EnemyObject.GetComponent(typeof(PublicEnemyAI))) || ForAngleCheck.WillyangleDot >= PublicScript.WillyangleDot)) {
                                 // The reaction flag is re-armed only when focus moves to a
                                 // different enemy, not every frame it stays here.
                                 if (StaticVariables.EnemyObject != transform) {
