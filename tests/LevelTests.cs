@@ -141,7 +141,7 @@ public class LevelTests
         var cam = Build.Inactive("secCamera").AddComponent<CameraEffects>();
         cam.gameObject.AddComponent<Camera>();
         cam.player = player.gameObject;
-        cam.target = Enumerable.Range(0, 6).Select(i => new GameObject("door" + i, typeof(Animator)).transform).ToArray();
+        cam.target = Enumerable.Range(0, 6).Select(i => Build.Obj("door" + i, null, 3, 3, 4).AddComponent<Animator>().transform).ToArray();
         cam.viewPos = Enumerable.Range(0, 6).Select(i => Build.Obj("view" + i, null, i, 2, -3).transform).ToArray();
         cam.RoomInstantiateBoxes = new[] { Engine.Prefab("room box") };
         cam.GamePlay_No = beat;
@@ -185,6 +185,18 @@ public class LevelTests
         Assert.Equal((60f, 1f, 2), (lens.fieldOfView, Time.timeScale, cam.GamePlay_No));
         Assert.True(cam.player.GetComponent<Animator>().GetBool("GroupBatAttack"));
         Assert.True(GameObject.FindWithTag("MainCamera") != null);
+    }
+
+    [Fact]
+    public void TheZoomBeatTurnsThePlayerUprightToItsTargetAndTheNextWalkStaysOnTheFloor()
+    {
+        var cam = CutsceneCamera(1);
+        var player = cam.player.transform;
+        Assert.Equal((0f, 36.87f, 0f), (player.eulerAngles.x, MathF.Round(player.eulerAngles.y, 2), player.eulerAngles.z));
+        for (int i = 0; i < 400 && cam.gameObject.activeSelf; i++) Build.Frames();
+        Joystick.position = new Vector2(0, 1);
+        Build.Frames(50);
+        Assert.Equal((0f, 1.2f, 1.6f), (player.position.y, MathF.Round(player.position.x, 1), MathF.Round(player.position.z, 1)));
     }
 
     [Fact]

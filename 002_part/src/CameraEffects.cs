@@ -42,7 +42,7 @@ public class CameraEffects : MonoBehaviour
         }
         if (GamePlay_No == 1)
         {
-            player.transform.LookAt(new Vector3(player.transform.rotation.x, (target[GamePlay_No].localPosition.y - player.transform.localPosition.y), player.transform.rotation.z));
+            player.transform.LookAt(new Vector3(target[GamePlay_No].position.x, player.transform.position.y, target[GamePlay_No].position.z));
         }
         // Beat 0 opens its door here. Beats 2 to 4 open theirs from Update instead.
         if (GamePlay_No == 0)
