@@ -41,6 +41,24 @@ public class PauseTests
     }
 
     [Fact]
+    public void EscapeOverTheOpenWeaponMenuDoesNothingUntilGameplayClosesIt()
+    {
+        var back = Back();
+        var player = back.willy.GetComponent<PlayerDetection>();
+        player.WeaponSelectionMenuOn();
+        Engine.PressKey("escape");
+        Build.Frames(2);
+        Assert.Equal((false, 0f), (back.pause_panel.activeSelf, Time.timeScale));
+        player.Gameplay();
+        Engine.PressKey("escape");
+        Build.Frames(2);
+        Assert.Equal((true, 0f), (back.pause_panel.activeSelf, Time.timeScale));
+        Engine.PressKey("escape");
+        Build.Frames(2);
+        Assert.Equal((false, 1f), (back.pause_panel.activeSelf, Time.timeScale));
+    }
+
+    [Fact]
     public void EscapeInTheMainMenuQuits()
     {
         var back = Back(mainMenu: true);

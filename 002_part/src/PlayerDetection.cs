@@ -932,6 +932,7 @@ public class PlayerDetection : MonoBehaviour
     public virtual void Gameplay()
     {
         Time.timeScale = 1;
+        StaticVariables.IsPanelActive = false;
     }
 
     public virtual void ActionButtonClicked()
@@ -957,6 +958,7 @@ public class PlayerDetection : MonoBehaviour
         // open.
         EnemyReactionCall = true;
         Time.timeScale = 0;
+        StaticVariables.IsPanelActive = true;
     }
 
     /// <summary>
@@ -1467,6 +1469,7 @@ public class PlayerDetection : MonoBehaviour
     {
         // Pauses the game while the gem store is open.
         Time.timeScale = 0;
+        StaticVariables.IsPanelActive = true;
         diamondStoreCount.text = "x " + StaticVariables.DiamonNo;
     }
 
