@@ -69,11 +69,13 @@ public class TutorialTests
         Assert.Equal(5, StaticVariables.tutor);
     }
 
-    [Fact]
-    public void ADoneHomeTutorialIsSkippedAndTheKeyShown()
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void ADoneHomeTutorialIsSkippedAndTheKeyShownAlsoAfterTheSchoolOne(int progress)
     {
         Build.Fresh();
-        PlayerPrefs.SetInt("TutorialProgress", 1);
+        PlayerPrefs.SetInt("TutorialProgress", progress);
         var tutorial = Tutorial(false, 9);
         Assert.True(tutorial == null);
         Assert.True(Key().activeSelf);

@@ -21,7 +21,7 @@ public class tutor : MonoBehaviour
             {
                 Destroy(gameObject);
             }
-        }else if(PlayerPrefs.GetInt("TutorialProgress",0)==1)
+        }else if(PlayerPrefs.GetInt("TutorialProgress",0)>=1)
         {
             Destroy(gameObject);
             key.SetActive(true);
