@@ -13,21 +13,27 @@ public class Joystick : MonoBehaviour
 	public float tapTime = 0.2f;
 	Vector2 touchStart;
 	float touchTime;
+	// The finger that holds the stick, -1 while none does; other fingers are left alone.
+	int stickFinger = -1;
 
 	public virtual void Update()
 	{
 		foreach (Touch touch in Input.touches)
 		{
-			if (touch.phase == TouchPhase.Began)
+			if (touch.phase == TouchPhase.Began && stickFinger < 0)
 			{
+				stickFinger = touch.fingerId;
 				touchStart = touch.position;
 				touchTime = Time.realtimeSinceStartup;
 			}
+			else if (touch.fingerId != stickFinger)
+				continue;
 			else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 			{
 				if (Time.realtimeSinceStartup - touchTime < tapTime)
 					actionOn = true;
 				position = Vector2.zero;
+				stickFinger = -1;
 			}
 			else
 			{

@@ -52,8 +52,8 @@ namespace UnityEngine
         /// <summary>Presses a key for the next frame.</summary>
         public static void PressKey(string name) => Input.keys.Add(name.ToLowerInvariant());
 
-        /// <summary>Gives a touch for the next frame.</summary>
-        public static void Touch(Vector2 position, TouchPhase phase) => Input.touchList.Add(new Touch { position = position, phase = phase });
+        /// <summary>Gives a touch of this finger for the next frame.</summary>
+        public static void Touch(Vector2 position, TouchPhase phase, int fingerId = 0) => Input.touchList.Add(new Touch { position = position, phase = phase, fingerId = fingerId });
 
         /// <summary>Clicks the GUI.Button with this text in the next frame.</summary>
         public static void ClickButton(string text) => GUI.clicked.Add(text);
