@@ -41,9 +41,15 @@ public class EffectTests
         Build.Fresh();
         var flash = new GameObject("lightning", typeof(Light)).AddComponent<lightining>();
         flash.light1 = flash.GetComponent<Light>();
-        bool lit = false;
-        for (; Time.time < 2.99f; Build.Frames()) lit |= flash.light1.enabled;
-        Assert.True(lit);
+        bool was = flash.light1.enabled;
+        int switches = 0;
+        for (; Time.time < 2.99f; Build.Frames())
+        {
+            if (flash.light1.enabled != was) switches++;
+            was = flash.light1.enabled;
+        }
+        // It flickers, rerolling at most once per half second.
+        Assert.InRange(switches, 1, 5);
         Build.Frames(2);
         for (; Time.time < 7.99f; Build.Frames()) Assert.False(flash.light1.enabled);
     }

@@ -68,16 +68,22 @@ public class EnemyTests
         Assert.True(enemy == null);
     }
 
-    [Fact]
-    public void ASpiderBehindThePlayerLeavesTheFocusWithTheGoblinInFront()
+    [Theory]
+    [InlineData(typeof(GoblinAI), typeof(SpiderAI), false)]
+    [InlineData(typeof(SpiderAI), typeof(GoblinAI), false)]
+    [InlineData(typeof(GoblinAI), typeof(GrimReaperAI), false)]
+    [InlineData(typeof(GoblinAI), typeof(SpiderAI), true)]
+    [InlineData(typeof(GoblinAI), typeof(AlienAI), true)]
+    public void AnEnemyBehindThePlayerLeavesTheFocusWithTheOneInFront(Type front, Type behind, bool standsOutOfReach)
     {
         Level("SchoolLevel");
-        var goblin = Spawn("Goblin", typeof(GoblinAI), 2);
-        Spawn("GiantSpider", typeof(SpiderAI), -2);
+        var focused = Spawn("Enemy", front, 2);
+        var rival = Spawn("Enemy", behind, -2);
+        if (standsOutOfReach) rival.GetComponent<NavMeshAgent>().speed = 0;
         for (int i = 0; i < 40; i++)
         {
             Build.Frames();
-            if (i > 20) Assert.Same(goblin.transform, StaticVariables.EnemyObject);
+            if (i > 20) Assert.Equal((focused.transform, focused.transform), (StaticVariables.EnemyObject, StaticVariables.EnemyAtFocus));
         }
     }
 
@@ -102,6 +108,20 @@ public class EnemyTests
         player.transform.eulerAngles = new Vector3(0, -15, 0);
         Build.Frames(5);
         Assert.Equal((wide.transform, false, true), (StaticVariables.EnemyObject, near.WillyCAnHitEnemy, wide.WillyCAnHitEnemy));
+    }
+
+    [Theory]
+    [InlineData("Graveyard", "Alien", typeof(AlienAI))]
+    [InlineData("SchoolLevel", "GiantSpider", typeof(SpiderAI))]
+    public void ASecondEnemyAfterTheOnlyAttackPointIsHiddenStillChasesAndAttacks(string scene, string name, Type kind)
+    {
+        Level(scene);
+        Spawn(name, kind, -4);
+        Build.Frames();
+        var second = Spawn(name, kind, 2);
+        Build.Frames(30);
+        Assert.InRange(second.transform.position.z, 0.35f, 0.45f);
+        Assert.True(second.GetComponent<Animator>().GetBool("attack_trigger"));
     }
 
     [Fact]

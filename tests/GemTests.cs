@@ -56,7 +56,7 @@ public class GemTests
         p.PistolSelect();
         Assert.Equal("10", p.diamondCountDamage.text);
         p.damageUpgradeFunction();
-        Assert.Equal((1.5f, "2X", "15", "WEAPON UPGRADED"), (StaticVariables.damageUpgrade[1], p.levelDamage.text, p.diamondCountDamage.text, p.indicationText.text));
+        Assert.Equal((1.5f, "2X", "15", "WEAPON UPGRADED", 15), (StaticVariables.damageUpgrade[1], p.levelDamage.text, p.diamondCountDamage.text, p.indicationText.text, p.WeaponDamage));
         Assert.Equal(0.33f, p.weaponStripe.rectTransform.localScale.x);
         p.damageUpgradeFunction();
         Assert.Equal(("NOT ENOUGH GEMS", 1.5f), (p.indicationText.text, StaticVariables.damageUpgrade[1]));

@@ -46,9 +46,15 @@ public class HealthTests
         PlayerPrefs.SetInt("DiamonNo", 20);
         var p = Build.Player();
         p.WillyGotHit(120);
+        Build.Frames(200);
+        // A hit that lands after death schedules no second after-death panel.
+        p.OnParticleCollision(null);
+        Build.Frames(300);
         p.ResumeLife();
         Assert.Equal((100, 0f, 1f, false), (StaticVariables.WillyEnergy, Bar.anchoredPosition.y, Time.timeScale, Grey));
         Assert.True(p.normal_ui.activeSelf && !p.after_death_ui.activeSelf);
+        Build.Frames(200);
+        Assert.False(p.after_death_ui.activeSelf);
     }
 
     [Fact]

@@ -308,9 +308,11 @@ public class LevelTests
         var cam = Build.Inactive("secCamera").AddComponent<CameraEffectsSecondLevel>();
         cam.gameObject.AddComponent<Camera>();
         cam.player = player.gameObject;
-        cam.target = new[] { new GameObject("door", typeof(Animator)).transform, Build.Obj("Section").transform };
+        cam.target = new[] { new GameObject("door", typeof(Animator)).transform, Build.Obj("Section").transform, player.transform };
         cam.target[1].localScale = new Vector3(1, 1, 10);
-        cam.viewPos = new[] { Build.Obj("view0").transform, Build.Obj("view1").transform };
+        cam.viewPos = new[] { Build.Obj("view0").transform, Build.Obj("view1").transform, Build.Obj("view2").transform };
+        cam.hell_line = Build.Obj("hell line");
+        cam.hell_Platform = Build.Obj("hell platform");
         cam.gameObject.SetActive(true);
         Build.Frames(120);
         Assert.Same(cam.target[0].gameObject, StaticVariables.CurrentDoor);
@@ -322,6 +324,12 @@ public class LevelTests
         Build.Frames(250);
         Assert.Equal(2, cam.GamePlay_No);
         Assert.True(cam.mainCam.activeSelf);
+        // The orbit around the player ends once, ten seconds in.
+        cam.gameObject.SetActive(true);
+        Build.Frames(490);
+        Assert.True(cam.gameObject.activeSelf);
+        Build.Frames(60);
+        Assert.Equal((3, false), (cam.GamePlay_No, cam.gameObject.activeSelf));
     }
 
     [Fact]

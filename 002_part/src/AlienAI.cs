@@ -69,7 +69,8 @@ public class AlienAI : MonoBehaviour
 		difuse = Shader.Find("Legacy Shaders/Diffuse");
 
 		alienWeaponEffect = GameObject.Find("alien_weapon_point");
-		alienWeaponEffect.SetActive(false);
+		if(alienWeaponEffect!=null)
+			alienWeaponEffect.SetActive(false);
 
 		playerObject = GameObject.Find("Willy_IN_Tpose");
 
@@ -242,7 +243,8 @@ public class AlienAI : MonoBehaviour
 							transform.GetChild(0).gameObject.GetComponent<Renderer>().materials[0].shader = difuse;
 							lifeBar.gameObject.SetActive (false);
 							
-							StaticVariables.EnemyAtFocus =null;
+							if(StaticVariables.EnemyAtFocus==transform)
+								StaticVariables.EnemyAtFocus =null;
 						}
 						
 						// Inside EnemyFireDistance the enemy stops moving. Inside

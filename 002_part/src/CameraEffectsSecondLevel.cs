@@ -161,7 +161,8 @@ public class CameraEffectsSecondLevel : MonoBehaviour
                                             hell_Platform.transform.position.z);
 
                                         transform.LookAt(target[GamePlay_No]);
-                                        Invoke("DisableCameraEffects", 10f);
+                                        if (!IsInvoking("DisableCameraEffects"))
+                                            Invoke("DisableCameraEffects", 10f);
                                     }
                                     else
                                     {

@@ -194,7 +194,8 @@ public class GoblinAI : MonoBehaviour
 								SpecialMove = false;
 								transform.GetChild(0).gameObject.GetComponent<Renderer>().materials[1].shader = difuse;
 								lifeBar.gameObject.SetActive(false);
-								StaticVariables.EnemyAtFocus = null;
+								if (StaticVariables.EnemyAtFocus == transform)
+									StaticVariables.EnemyAtFocus = null;
 							}
 						}
 						else

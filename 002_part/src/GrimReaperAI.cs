@@ -160,7 +160,7 @@ public class GrimReaperAI : MonoBehaviour{
     								PublicScript.WillyCAnHitEnemy = true;
     							}
     							else{
-    							    StaticVariables.EnemyAtFocus = null;
+    							    if (StaticVariables.EnemyAtFocus == transform) StaticVariables.EnemyAtFocus = null;
     								PublicScript.WillyCAnHitEnemy = false;
     								SpecialMove = false;
 									transform.GetChild(0).gameObject.GetComponent<Renderer>().materials[0].shader = difuse;

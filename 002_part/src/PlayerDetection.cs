@@ -865,6 +865,9 @@ public class PlayerDetection : MonoBehaviour
 
     public virtual void WillyDie()
     {
+        // Hits that land after death do not die again.
+        if (StaticVariables.willyDead)
+            return;
         StaticVariables.willyDead = true;
         WillysAnimator.SetTrigger("DieTrigger");
         WillysAnimator.SetInteger("DieAction",1);
@@ -1363,6 +1366,8 @@ public class PlayerDetection : MonoBehaviour
                 PlayerPrefs.SetInt("diamondCountUpgrade" + WhichWeapon, StaticVariables.diamondCountUpgrade[WhichWeapon]);
                 PlayerPrefs.Save();
                 weaponstripe();
+                // Reselecting the held weapon gives it the new damage.
+                ((PatchPos)GetComponent(typeof(PatchPos))).PatchOn();
             }
             else
             {

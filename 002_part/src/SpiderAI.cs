@@ -86,7 +86,8 @@ public class SpiderAI : MonoBehaviour {
                 // The venom point is looked up once on the first live frame and stays hidden until
                 // a venom attack.
                 spider_venom = GameObject.Find("spider_venom_point");
-                spider_venom.SetActive(false);
+                if (spider_venom != null)
+                    spider_venom.SetActive(false);
                 once_bool = true;
             }
             // After a death, the enemy whose index equals the spawn count recorded at that death
@@ -161,7 +162,8 @@ public class SpiderAI : MonoBehaviour {
                             PublicScript.WillyCAnHitEnemy = false;
                             transform.GetChild(0).gameObject.GetComponent<Renderer>().materials[0].shader = difuse;
                             lifeBar.gameObject.SetActive(false);
-                            StaticVariables.EnemyAtFocus = null;
+                            if (StaticVariables.EnemyAtFocus == transform)
+                                StaticVariables.EnemyAtFocus = null;
                         }
                         // A venom or web attack is only considered inside EnemyFireDistance. From
                         // PoisonAttack up to that distance it is venom, and closer than
@@ -183,7 +185,8 @@ public class SpiderAI : MonoBehaviour {
                                     }
                                 }
                                 else if (!StaticVariables.EnemyReactionPlayed && !Willy_Animator.GetNextAnimatorStateInfo(0).IsTag("WillyAttacks") && !EnemyAnimator.GetCurrentAnimatorStateInfo(0).IsTag("EnemyAttacks") && !EnemyAnimator.GetCurrentAnimatorStateInfo(0).IsTag("EnemyReactions") && !EnemyAnimator.GetCurrentAnimatorStateInfo(0).IsTag("EnemyBlocks") && EnemyAnimator.GetCurrentAnimatorStateInfo(0).IsTag("idle")) {
-                                    spider_venom.SetActive(true);
+                                    if (spider_venom != null)
+                                        spider_venom.SetActive(true);
 
                                     effects = gameObject.GetComponent("effect_setting") as effect_setting;
                                     effects.spider_venom_enable();

@@ -22,7 +22,7 @@ public class WillyReactionEffects : MonoBehaviour {
             BloodSpawn();
         }
         // Jitters x and y around the position captured at the hit, by at most the current
-        // intensity. z is left alone.
+        // intensity, and puts the object back there when the shake ends. z is left alone.
         if (shake_intensity > 0)
         {
             Vector3 shakePos = transform.position;
@@ -33,14 +33,17 @@ public class WillyReactionEffects : MonoBehaviour {
             transform.position = shakePos;
             // Decay is per frame, not per second. 0.35 minus 0.04 each frame shakes for 9 frames.
             shake_intensity -= shake_decay;
+            if (shake_intensity <= 0)
+                transform.position = originPosition;
         }
     }
 
     public virtual void Shake()
     {
-        // The origin is captured again on every hit, so a hit during a shake centres on the shaken
-        // position.
-        originPosition = transform.position;
+        // The origin is captured only when no shake is running, so a hit during a shake still
+        // centres on the resting position.
+        if (shake_intensity <= 0)
+            originPosition = transform.position;
         originRotation = transform.rotation;
         shake_intensity = 0.35f;
         shake_decay = 0.04f;

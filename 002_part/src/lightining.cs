@@ -4,7 +4,7 @@ using System.Collections;
 public class lightining : MonoBehaviour
 {
     public float minTime = 0.5f;
-    private int lastTime;
+    private float lastTime;
     public float thresh = 0.5f;
 
     private object myLight;
@@ -39,8 +39,8 @@ public class lightining : MonoBehaviour
                         {
                             light1.enabled = false;
                         }
+                        lastTime = Time.time;
                     }
-                    lastTime = (int)Time.time;
                 }
                 else
                 {

@@ -244,6 +244,8 @@ namespace UnityEngine
 
         internal static void ScheduleInvoke(MonoBehaviour owner, string method, float delay) => invokes.Add((owner, method, Time.time + delay));
 
+        internal static bool IsInvoking(MonoBehaviour owner, string method) => invokes.Any(i => i.owner == owner && i.method == method);
+
         static void RunInvokes()
         {
             foreach (var i in invokes.ToList())

@@ -150,6 +150,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine);
         public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
         public void Invoke(string methodName, float time) => Engine.ScheduleInvoke(this, methodName, time);
+        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
