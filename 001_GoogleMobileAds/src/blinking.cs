@@ -75,7 +75,7 @@ public class blinking : MonoBehaviour
         }
         else if (Time.realtimeSinceStartup - universalClock < 0.75 && Time.realtimeSinceStartup - universalClock > 0.25)
         {
-            textureColor.a = 1 - (Time.realtimeSinceStartup - universalClock - 1f);
+            textureColor.a = 1 - (Time.realtimeSinceStartup - universalClock - 0.25f);
             GetComponent<UnityEngine.UI.Image>().color = textureColor;
         }
         else
