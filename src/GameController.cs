@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Random = UnityEngine.Random;
@@ -69,7 +68,7 @@ public class GameController : MonoBehaviour
 	public virtual void Awake()
 	{
 		analyticObj = GameObject.Find("AnalyticParent").transform.GetChild(0).transform.gameObject;
-		print(RuntimeServices.op_Addition("analyticObj", analyticObj.name));
+		print("analyticObj" + analyticObj.name);
 		StaticVariables.GameController = gameObject;
         if (SceneManager.GetActiveScene().name == "Hell")
         {
@@ -154,7 +153,7 @@ public class GameController : MonoBehaviour
 		{
 			if (SceneManager.GetActiveScene().name == "Home")
 			{
-				print(RuntimeServices.op_Addition("game control position ==>>> ", Gamelevel));
+				print("game control position ==>>> " + Gamelevel);
 				// Each case is one scene step. Its order must match the length and order of
 				// Enemy_Collider_Array, because every EnemyColliderInstatntiate call uses the next
 				// index.
@@ -313,7 +312,7 @@ public class GameController : MonoBehaviour
 			{
 				if (SceneManager.GetActiveScene().name == "Hell")
 				{
-					print(RuntimeServices.op_Addition("Gamelevel", Gamelevel));
+					print("Gamelevel" + Gamelevel);
 					switch (Gamelevel)
 					{
 					case 0:

@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine.SceneManagement;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class LoadManager : MonoBehaviour
@@ -41,7 +39,7 @@ public class LoadManager : MonoBehaviour
 	{
 		// Activation waits for both the preload to reach 0.9 and preloadingFunc to have been
 		// called; either alone is not enough.
-		if (!RuntimeServices.EqualityOperator(@async, null) && (@async.progress >= 0.9f) && preloadingDone)
+		if (@async != null && (@async.progress >= 0.9f) && preloadingDone)
 		{
 			// This runs every frame once the conditions hold, until the scene switches, so the ad
 			// message can be sent more than once.
@@ -59,7 +57,7 @@ public class LoadManager : MonoBehaviour
 	public virtual void ResetFunction()
 	{
 		// Every weapon slot goes back to zero, whatever length the array has.
-		for (int i = 0; i < Extensions.get_length(StaticVariables.WeaponState); i++)
+		for (int i = 0; i < StaticVariables.WeaponState.Length; i++)
 		{
 			StaticVariables.WeaponState[i] = 0;
 		}

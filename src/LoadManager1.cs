@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine.SceneManagement;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class LoadManager1 : MonoBehaviour
@@ -38,7 +36,7 @@ public class LoadManager1 : MonoBehaviour
 	{
 		// Needs preloadingFunc to have been called before the preloaded scene is allowed to
 		// activate.
-		if (!RuntimeServices.EqualityOperator(@async, null) && (@async.progress >= 0.9f) && preloadingDone)
+		if (@async != null && (@async.progress >= 0.9f) && preloadingDone)
 		{
 			GameObject.Find("Ad").SendMessage("adAction", 0);
 			// Never lowers a higher saved unlock level.
@@ -54,7 +52,7 @@ public class LoadManager1 : MonoBehaviour
 	{
 		// Same reset as the other loaders, so a level always starts from a full-energy, unarmed
 		// state.
-		for (int i = 0; i < Extensions.get_length(StaticVariables.WeaponState); i++)
+		for (int i = 0; i < StaticVariables.WeaponState.Length; i++)
 		{
 			StaticVariables.WeaponState[i] = 0;
 		}

@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine.SceneManagement;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class PlayCutScene : MonoBehaviour
@@ -20,7 +18,7 @@ public class PlayCutScene : MonoBehaviour
 		// The loading scene's own name decides where to go next: LoadingSecondCutScene,
 		// LoadingHell, or otherwise Home.
 		Scene currentScene = SceneManager.GetActiveScene();
-		print(RuntimeServices.op_Addition("currentScene", currentScene.name));
+		print("currentScene" + currentScene.name);
 		// Shared state is reset before any branch, so all three destinations start clean.
 		ResetFunction();
 		if (currentScene.name == "LoadingSecondCutScene")
@@ -88,7 +86,7 @@ public class PlayCutScene : MonoBehaviour
 	{
 		// Activates as soon as loading reaches 0.9, with no extra gate; until then the loading
 		// image keeps spinning.
-		if (!RuntimeServices.EqualityOperator(@async, null) && (@async.progress >= 0.9f))
+		if (@async != null && (@async.progress >= 0.9f))
 		{
 			@async.allowSceneActivation = true;
 		}
@@ -104,7 +102,7 @@ public class PlayCutScene : MonoBehaviour
 
 	public virtual void ResetFunction()
 	{
-		for (int i = 0; i < Extensions.get_length(StaticVariables.WeaponState); i++)
+		for (int i = 0; i < StaticVariables.WeaponState.Length; i++)
 		{
 			StaticVariables.WeaponState[i] = 0;
 		}

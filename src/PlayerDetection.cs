@@ -2,9 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
-using Boo.Lang.Runtime;
 using Object = UnityEngine.Object;
-using Extensions = UnityScript.Lang.Extensions;
 using UnityEngine.SceneManagement;
 
 [System.Serializable]
@@ -1174,7 +1172,7 @@ public class PlayerDetection : MonoBehaviour
     {
         print("reset");
         // Level 0 means locked; Start unlocks per scene again.
-        for (var i = 0; i < Extensions.get_length(StaticVariables.WeaponState); i++)
+        for (var i = 0; i < StaticVariables.WeaponState.Length; i++)
             StaticVariables.WeaponState[i] = 0;
         StaticVariables.WillyAttack = false;
         StaticVariables.EnemyAttack = false;

@@ -94,7 +94,7 @@ public class collider_detector : MonoBehaviour
         // must_game_card suppresses any drop. diamondFlag takes priority over heart.
         if (!must_game_card)
         {
-            object h = null;
+            int h;
             if (diamondFlag) h = 1;
             else
             {
@@ -102,13 +102,13 @@ public class collider_detector : MonoBehaviour
                 else h = UnityEngine.Random.Range(1, 3);
             }
 
-            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(h, 1)) Instantiate(diamond, transform.position, Quaternion.identity);
-            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(h, 2)) Instantiate(health_pack, transform.position, Quaternion.identity);
-            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(h, 3))
+            if (h == 1) Instantiate(diamond, transform.position, Quaternion.identity);
+            if (h == 2) Instantiate(health_pack, transform.position, Quaternion.identity);
+            if (h == 3)
             {
             }
 
-            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(h, 4)) print("nothing this time");
+            if (h == 4) print("nothing this time");
         }
     }
 }
