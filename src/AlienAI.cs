@@ -76,16 +76,16 @@ public class AlienAI : MonoBehaviour
 
 		RayStartObject = transform.Find("RayStartPoint").gameObject;
 
-		PublicScript = (PublicEnemyAI)GetComponent(typeof(PublicEnemyAI));
-		WillyPlayerScript = (PlayerDetection)playerObject.GetComponent (typeof(PlayerDetection));
+		PublicScript = GetComponent<PublicEnemyAI>();
+		WillyPlayerScript = playerObject.GetComponent<PlayerDetection>();
 
-		EnemyAnimator = (Animator)GetComponent(typeof(Animator));
-		Willy_Animator = (Animator)playerObject.GetComponent(typeof(Animator));
+		EnemyAnimator = GetComponent<Animator>();
+		Willy_Animator = playerObject.GetComponent<Animator>();
 
 		startPosition = transform.position;
 
 		//Nivigation
-		agent = (NavMeshAgent)GetComponent(typeof(NavMeshAgent));
+		agent = GetComponent<NavMeshAgent>();
 
 		ForAngleCheck = PublicScript;
 
@@ -171,7 +171,7 @@ public class AlienAI : MonoBehaviour
 								// falls back to this enemy, which then compares with its own angle.
 								if(StaticVariables.EnemyObject!=null)
 								{
-									ForAngleCheck = (PublicEnemyAI)StaticVariables.EnemyObject.GetComponent (typeof(PublicEnemyAI));
+									ForAngleCheck = StaticVariables.EnemyObject.GetComponent<PublicEnemyAI>();
 									
 									if(ForAngleCheck==null)
 									{
@@ -624,11 +624,11 @@ public class AlienAI : MonoBehaviour
 	public void lifeBarHandle()
 	{
 		if( ThisEnemyHealth < (enemyHelthConst * 0.4) )	// red
-			((Renderer) lifeBar.GetChild(0).GetComponent(typeof(Renderer))).material.color = Color.red;
+			lifeBar.GetChild(0).GetComponent<Renderer>().material.color = Color.red;
 		else if (ThisEnemyHealth < (enemyHelthConst * 0.7) )		// yellow
-			((Renderer) lifeBar.GetChild(0).GetComponent(typeof(Renderer))).material.color = Color.yellow;
+			lifeBar.GetChild(0).GetComponent<Renderer>().material.color = Color.yellow;
 		else	// green
-			((Renderer) lifeBar.GetChild(0).GetComponent(typeof(Renderer))).material.color = Color.green;
+			lifeBar.GetChild(0).GetComponent<Renderer>().material.color = Color.green;
 
 	}
 

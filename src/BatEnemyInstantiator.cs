@@ -28,8 +28,8 @@ public class BatEnemyInstantiator : MonoBehaviour
 			else if (this.gameObject.tag.Equals("SpawnerEnemyBatCollider"))
 			{
 				StaticVariables.BatActionCollider = true;
-				((DoorClose)StaticVariables.CurrentDoor.GetComponent(typeof(DoorClose))).enabled= true;
-				((SpawnerAI)GameObject.Find("Willy_IN_Tpose").GetComponent(typeof(SpawnerAI))).enabled = true;
+				StaticVariables.CurrentDoor.GetComponent<DoorClose>().enabled= true;
+				GameObject.Find("Willy_IN_Tpose").GetComponent<SpawnerAI>().enabled = true;
 			}
 			
 			// The trigger destroys itself after any player contact, so it fires once.

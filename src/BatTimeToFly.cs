@@ -50,7 +50,7 @@ public class BatTimeToFly : MonoBehaviour
 	/// </summary>
 	public void  EnablebatAI ()
 	{
-		((WayPointAI)gameObject.GetComponent(typeof(WayPointAI))).enabled= true;
+		gameObject.GetComponent<WayPointAI>().enabled= true;
 		enabled= false;
 	}
 }

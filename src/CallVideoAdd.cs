@@ -20,7 +20,7 @@ public class CallVideoAdd : MonoBehaviour
     {
         // Replaces any Inspector value with the object named "diamondText"; if no such object
         // exists, this line throws.
-        DiamondText = ((Text)GameObject.Find("diamondText").GetComponent(typeof(Text)));
+        DiamondText = GameObject.Find("diamondText").GetComponent<Text>();
     }
 
     public virtual void CallAd()
@@ -32,7 +32,7 @@ public class CallVideoAdd : MonoBehaviour
     // The reward is given once the ad object reports the video watched.
     public virtual void Update()
     {
-        AdManager ad = ((AdManager)adObject.GetComponent(typeof(AdManager)));
+        AdManager ad = adObject.GetComponent<AdManager>();
         if (callOn && ad.videoWatched)
         {
             callOn = false;

@@ -125,7 +125,7 @@ public class CameraEffects : MonoBehaviour
         // Waits 2.2 s for the door animation, then disables the Animator so the door keeps its
         // final pose.
         yield return new WaitForSeconds(2.2f);
-        (target[GamePlay_No].GetComponent(typeof(Animator)) as Animator).enabled = false;
+        target[GamePlay_No].GetComponent<Animator>().enabled = false;
         // Beats 0 and 4 spawn no room box. Every other door beat takes the next
         // RoomInstantiateBoxes entry in order.
         if(GamePlay_No!=0 && GamePlay_No != 4)
@@ -141,9 +141,9 @@ public class CameraEffects : MonoBehaviour
     {
         print("disable");
         stopUpdate = false;
-        ((PlayerDetection)player.GetComponent(typeof(PlayerDetection))).enabled = true;
-        ((mouseRotation)player.GetComponent(typeof(mouseRotation))).enabled = true;
-        ((PlayerMovement)player.GetComponent(typeof(PlayerMovement))).enabled = true;
+        player.GetComponent<PlayerDetection>().enabled = true;
+        player.GetComponent<mouseRotation>().enabled = true;
+        player.GetComponent<PlayerMovement>().enabled = true;
         GetComponent<Camera>().fieldOfView  = 60;
         mainCam.SetActive(true);
         GamePlay_No++;

@@ -168,7 +168,7 @@ public class CameraEffectsSecondLevel : MonoBehaviour
                                     {
                                         // Records which door was opened in the shared state.
                                         StaticVariables.CurrentDoor = target[GamePlay_No].gameObject;
-                                        ((Animator)((Component)target[GamePlay_No]).GetComponent(typeof(Animator))).SetTrigger("OpenDoor");
+                                        target[GamePlay_No].GetComponent<Animator>().SetTrigger("OpenDoor");
                                         StartCoroutine_Auto(DoorAnimation_EffectsEnd());
                                     }
                                 }
@@ -187,9 +187,9 @@ public class CameraEffectsSecondLevel : MonoBehaviour
     public virtual void DisableCameraEffects()
     {
         stopUpdate = false;
-        ((PlayerDetection)player.GetComponent(typeof(PlayerDetection))).enabled = true;
-        ((mouseRotation)player.GetComponent(typeof(mouseRotation))).enabled = true;
-        ((PlayerMovement)player.GetComponent(typeof(PlayerMovement))).enabled = true;
+        player.GetComponent<PlayerDetection>().enabled = true;
+        player.GetComponent<mouseRotation>().enabled = true;
+        player.GetComponent<PlayerMovement>().enabled = true;
         // Resets the field of view to 60.
         GetComponent<Camera>().fieldOfView = 60;
         mainCam.SetActive(true);
@@ -205,7 +205,7 @@ public class CameraEffectsSecondLevel : MonoBehaviour
     public virtual IEnumerator DoorAnimation_EffectsEnd()
     {
         yield return new WaitForSeconds(2.2f);
-        ((Animator)((Component)target[GamePlay_No]).GetComponent(typeof(Animator))).enabled = false;
+        target[GamePlay_No].GetComponent<Animator>().enabled = false;
         DisableCameraEffects();
     }
 

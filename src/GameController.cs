@@ -453,7 +453,7 @@ public class GameController : MonoBehaviour
 
 	public virtual void EnableSpawnarea()
 	{
-		((SpawnerAI)WillyPlayer.GetComponent(typeof(SpawnerAI))).enabled = true;
+		WillyPlayer.GetComponent<SpawnerAI>().enabled = true;
 	}
 
 	public virtual void GrimReaperEnabled()
@@ -478,11 +478,10 @@ public class GameController : MonoBehaviour
 	/// </summary>
 	public virtual void EnableCameraEffects()
 	{
-		int value = 0;
-		((Animator)WillyPlayer.GetComponent(typeof(Animator))).SetInteger("Move", (int)(float)value);
-		((PlayerDetection)WillyPlayer.GetComponent(typeof(PlayerDetection))).enabled = false;
-		((mouseRotation)WillyPlayer.GetComponent(typeof(mouseRotation))).enabled = false;
-		((PlayerMovement)WillyPlayer.GetComponent(typeof(PlayerMovement))).enabled = false;
+		WillyPlayer.GetComponent<Animator>().SetInteger("Move", 0);
+		WillyPlayer.GetComponent<PlayerDetection>().enabled = false;
+		WillyPlayer.GetComponent<mouseRotation>().enabled = false;
+		WillyPlayer.GetComponent<PlayerMovement>().enabled = false;
 		secCamera.SetActive(value: true);
 	}
 

@@ -85,14 +85,14 @@ public class GoblinAI : MonoBehaviour
 		outline_difuse = Shader.Find("Outlined/Diffuse");
 		difuse = Shader.Find("Legacy Shaders/Diffuse");
 		playerObject = GameObject.Find("Willy_IN_Tpose");
-		WillySpawnerScript = (SpawnerAI)playerObject.GetComponent(typeof(SpawnerAI));
+		WillySpawnerScript = playerObject.GetComponent<SpawnerAI>();
 		RayStartObject = transform.Find("RayStartPoint").gameObject;
-		PublicScript = (PublicEnemyAI)GetComponent(typeof(PublicEnemyAI));
-		EnemyAnimator = (Animator)GetComponent(typeof(Animator));
-		Willy_Animator = (Animator)playerObject.GetComponent(typeof(Animator));
-		WillyPlayerScript = (PlayerDetection)playerObject.GetComponent(typeof(PlayerDetection));
-		agent = (NavMeshAgent)GetComponent(typeof(NavMeshAgent));
-		WillyPlayerScript = (PlayerDetection)playerObject.GetComponent(typeof(PlayerDetection));
+		PublicScript = GetComponent<PublicEnemyAI>();
+		EnemyAnimator = GetComponent<Animator>();
+		Willy_Animator = playerObject.GetComponent<Animator>();
+		WillyPlayerScript = playerObject.GetComponent<PlayerDetection>();
+		agent = GetComponent<NavMeshAgent>();
+		WillyPlayerScript = playerObject.GetComponent<PlayerDetection>();
 		ForAngleCheck = PublicScript;
 		StaticVariables.EnemyObject = transform;
 		StaticVariables.EnemyReactionActive = true;
@@ -150,7 +150,7 @@ public class GoblinAI : MonoBehaviour
 							{
 								if (StaticVariables.EnemyObject != null)
 								{
-									ForAngleCheck = (PublicEnemyAI)StaticVariables.EnemyObject.GetComponent(typeof(PublicEnemyAI));
+									ForAngleCheck = StaticVariables.EnemyObject.GetComponent<PublicEnemyAI>();
 									// If the current enemy has no PublicEnemyAI, this goblin
 									// claims the slot and compares with its own angle.
 									if (ForAngleCheck == null)
@@ -392,7 +392,7 @@ public class GoblinAI : MonoBehaviour
 	public virtual void SpecialEffectWilly()
 	{
 		SpecialMove = false;
-		((mouseRotation)playerObject.GetComponent(typeof(mouseRotation))).enabled = false;
+		playerObject.GetComponent<mouseRotation>().enabled = false;
 		int value = 10;
 		Willy_Animator.SetInteger("Attack", value);
 		Willy_Animator.SetTrigger("AttackTrigger");
@@ -411,17 +411,17 @@ public class GoblinAI : MonoBehaviour
 	{
 		if (!(ThisEnemyHealth >= enemyHelthConst * 0.4f))
 		{
-			((Renderer)lifeBar.GetChild(0).GetComponent(typeof(Renderer))).material.color = Color.red;
+			lifeBar.GetChild(0).GetComponent<Renderer>().material.color = Color.red;
 		}
 		else
 		{
 			if (!(ThisEnemyHealth >= enemyHelthConst * 0.7f))
 			{
-				((Renderer)lifeBar.GetChild(0).GetComponent(typeof(Renderer))).material.color = Color.yellow;
+				lifeBar.GetChild(0).GetComponent<Renderer>().material.color = Color.yellow;
 			}
 			else
 			{
-				((Renderer)lifeBar.GetChild(0).GetComponent(typeof(Renderer))).material.color = Color.green;
+				lifeBar.GetChild(0).GetComponent<Renderer>().material.color = Color.green;
 			}
 		}
 	}

@@ -61,14 +61,14 @@ public class GrimReaperAI : MonoBehaviour{
 		
 		RayStartObject = transform.Find ("RayStartPoint").gameObject;
 		
-		PublicScript = GetComponent (typeof(PublicEnemyAI)) as PublicEnemyAI;
-		WillyPlayerScript = playerObject.GetComponent (typeof(PlayerDetection)) as PlayerDetection;			
-		EnemyAnimator = GetComponent (typeof(Animator)) as Animator;
-     	Willy_Animator=playerObject.GetComponent (typeof(Animator)) as Animator;
+		PublicScript = GetComponent<PublicEnemyAI>();
+		WillyPlayerScript = playerObject.GetComponent<PlayerDetection>();			
+		EnemyAnimator = GetComponent<Animator>();
+     	Willy_Animator=playerObject.GetComponent<Animator>();
      	
      	startPosition = transform.position;   // startPosition not used, only set
      	
-		agent = GetComponent (typeof(UnityEngine.NavMeshAgent)) as UnityEngine.NavMeshAgent;		
+		agent = GetComponent<NavMeshAgent>();		
 
 		ForAngleCheck = PublicScript;		
 		StaticVariables.EnemyObject = transform;
@@ -132,7 +132,7 @@ public class GrimReaperAI : MonoBehaviour{
                             // enemy's angle is read so the enemy the hero faces most directly
                             // wins.
                             if((PublicScript.WillyangleDot < StaticVariables.attackAngle) && (StaticVariables.EnemyObject != null)){
-    								ForAngleCheck = StaticVariables.EnemyObject.GetComponent(typeof(PublicEnemyAI)) as PublicEnemyAI;
+    								ForAngleCheck = StaticVariables.EnemyObject.GetComponent<PublicEnemyAI>();
     								// If the stored focus object has no PublicEnemyAI, focus falls
     								// back to this enemy, which then compares with its own angle.
     								if (ForAngleCheck == null) { StaticVariables.EnemyObject = transform; ForAngleCheck = PublicScript; }

@@ -39,48 +39,48 @@ public class PatchPos : MonoBehaviour
 	public virtual void PatchOn()
 	{
 		int temp_byte;
-		temp_byte = ((PlayerDetection)gameObject.GetComponent(typeof(PlayerDetection))).WhichWeapon;
+		temp_byte = gameObject.GetComponent<PlayerDetection>().WhichWeapon;
 		{
 			var temp_byte2 = temp_byte;
 			if (temp_byte2 == 0)
 			{
-				((PlayerDetection)gameObject.GetComponent(typeof(PlayerDetection))).BaseBallBatSelect();
+				gameObject.GetComponent<PlayerDetection>().BaseBallBatSelect();
 			}
 			else
 			{
 				if (temp_byte2 == 1)
 				{
-					((PlayerDetection)gameObject.GetComponent(typeof(PlayerDetection))).PistolSelect();
+					gameObject.GetComponent<PlayerDetection>().PistolSelect();
 				}
 				else
 				{
 					if (temp_byte2 == 2)
 					{
-						((PlayerDetection)gameObject.GetComponent(typeof(PlayerDetection))).ShotGunSelect();
+						gameObject.GetComponent<PlayerDetection>().ShotGunSelect();
 					}
 					else
 					{
 						if (temp_byte2 == 3)
 						{
-							((PlayerDetection)gameObject.GetComponent(typeof(PlayerDetection))).RifleSelect();
+							gameObject.GetComponent<PlayerDetection>().RifleSelect();
 						}
 						else
 						{
 							if (temp_byte2 == 4)
 							{
-								((PlayerDetection)gameObject.GetComponent(typeof(PlayerDetection))).MachineGunSelect();
+								gameObject.GetComponent<PlayerDetection>().MachineGunSelect();
 							}
 							else
 							{
 								if (temp_byte2 == 5)
 								{
-									((PlayerDetection)gameObject.GetComponent(typeof(PlayerDetection))).BallSelect();
+									gameObject.GetComponent<PlayerDetection>().BallSelect();
 								}
 								else
 								{
 									if (temp_byte2 == 6)
 									{
-										((PlayerDetection)gameObject.GetComponent(typeof(PlayerDetection))).HandSelect();
+										gameObject.GetComponent<PlayerDetection>().HandSelect();
 									}
 								}
 							}

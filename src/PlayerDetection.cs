@@ -50,8 +50,8 @@ public class PlayerDetection : MonoBehaviour
     public Text diamondCountDamage;
     public GameObject upgradeButton;
     public GameObject fullupgradeText;
-    private object rot;
-    private object dir;
+    private Quaternion rot;
+    private Vector3 dir;
     public Text indicationText;
     public bool once;
     public GameObject gun_fire;
@@ -171,7 +171,7 @@ public class PlayerDetection : MonoBehaviour
         StaticVariables.WeaponState[WhichWeapon] = 2;
         NextShootActive = true;
         PistolCanAttack = true;
-        WillysAnimator = (Animator) GetComponent(typeof (Animator));
+        WillysAnimator = GetComponent<Animator>();
         // Range's integer upper bound is exclusive, so this picks a pistol shot animation from 13
         // to 15.
         shoot = UnityEngine.Random.Range(13, 16);
@@ -306,7 +306,7 @@ public class PlayerDetection : MonoBehaviour
                                     // bullet keeps its spawn rotation.
                                     dir = StaticVariables.EnemyObject.position - BulletPosition.transform.position;
                                     rot = Quaternion.FromToRotation(BulletPosition.transform.forward,
-                                        (Vector3) dir);
+                                        dir);
                                 }
                                 else
                                 {
@@ -315,8 +315,8 @@ public class PlayerDetection : MonoBehaviour
 
 
                                 var bullet = Instantiate(BulletPrefab, BulletPosition.transform.position,
-                                    (Quaternion) rot) as Transform;
-                                Destroy(bullet.gameObject, (float) 1);
+                                    rot) as Transform;
+                                Destroy(bullet.gameObject, 1);
                                 // The force uses the player's forward direction, not the aimed
                                 // rotation, so rot only turns the bullet model.
                                 bullet.GetComponent<Rigidbody>().AddForce(transform.forward * 1200);
@@ -393,7 +393,7 @@ public class PlayerDetection : MonoBehaviour
                         if (StaticVariables.EnemyObject)
                         {
                             dir = StaticVariables.EnemyObject.position - BulletPosition.transform.position;
-                            rot = Quaternion.FromToRotation(BulletPosition.transform.forward, (Vector3) dir);
+                            rot = Quaternion.FromToRotation(BulletPosition.transform.forward, dir);
                         }
                         else
                         {
@@ -402,8 +402,8 @@ public class PlayerDetection : MonoBehaviour
 
 
                         var bullet = Instantiate(BulletPrefab, BulletPosition.transform.position,
-                            (Quaternion) rot) as Transform;
-                        Destroy(bullet.gameObject, (float) 1);
+                            rot) as Transform;
+                        Destroy(bullet.gameObject, 1);
                         // The once flag lets a held trigger play the sound only once; it is
                         // cleared as soon as the trigger condition fails.
                         bullet.GetComponent<Rigidbody>().AddForce(transform.forward * 1200);
@@ -451,7 +451,7 @@ public class PlayerDetection : MonoBehaviour
                                 // Parented to the player so the effect follows it during its
                                 // one-second life.
                                 bullet.transform.parent = this.transform;
-                                Destroy(bullet.gameObject, (float) 1);
+                                Destroy(bullet.gameObject, 1);
                                 StaticVariables.isFireOn = true;
                                 Invoke("FireEffectEnd", 1);
                             }
@@ -486,7 +486,7 @@ public class PlayerDetection : MonoBehaviour
                                 bullet.name = "bullet_fire_point_of_machine_gun";
                                 bullet.transform.parent = gun_fire.transform;
                                 bullet.rotation = this.transform.rotation;
-                                Destroy(bullet.gameObject, (float) 1);
+                                Destroy(bullet.gameObject, 1);
                                 StaticVariables.isFireOn = true;
                                 Invoke("FireEffectEnd", 1);
                             }
@@ -510,7 +510,7 @@ public class PlayerDetection : MonoBehaviour
                             {
                                 var bullet = Instantiate(BaseballPrefab, BaseBallPos.transform.position,
                                     Quaternion.identity) as Transform;
-                                Destroy(bullet.gameObject, (float) 1);
+                                Destroy(bullet.gameObject, 1);
                                 bullet.GetComponent<Rigidbody>().AddForce(transform.forward * 1000);
                                 ThrowBall = false;
                             }
@@ -594,8 +594,8 @@ public class PlayerDetection : MonoBehaviour
             if (StaticVariables.EnemyObject != null)
             {
                 var Enemy = StaticVariables.EnemyObject;
-                EnemyAnimator = (Animator) Enemy.GetComponent(typeof (Animator));
-                EnemyAI = (PublicEnemyAI) Enemy.GetComponent(typeof (PublicEnemyAI));
+                EnemyAnimator = Enemy.GetComponent<Animator>();
+                EnemyAI = Enemy.GetComponent<PublicEnemyAI>();
                 StaticVariables.EnemyReactionActive = false;
             }
 
@@ -871,8 +871,8 @@ public class PlayerDetection : MonoBehaviour
         WillysAnimator.SetInteger("DieAction",1);
 
         // Needs an object named WILLY_DIE_EFFECT in the scene.
-        var tempObj = GameObject.Find("WILLY_DIE_EFFECT") as GameObject;
-        willy_die_effect  die_fx = (willy_die_effect)tempObj.GetComponent(typeof(willy_die_effect));
+        var tempObj = GameObject.Find("WILLY_DIE_EFFECT");
+        willy_die_effect  die_fx = tempObj.GetComponent<willy_die_effect>();
         die_fx.enable_die_effects();
 
         normal_ui.SetActive(false);
@@ -910,8 +910,8 @@ public class PlayerDetection : MonoBehaviour
             StaticVariables.EnergyLevel.anchoredPosition = imgPos;
             WillysAnimator.SetTrigger("ReLife");
             ActionButtonExit();
-            var tempObj = GameObject.Find("WILLY_DIE_EFFECT") as GameObject;
-            willy_die_effect  die_fx = (willy_die_effect)tempObj.GetComponent(typeof(willy_die_effect));
+            var tempObj = GameObject.Find("WILLY_DIE_EFFECT");
+            willy_die_effect  die_fx = tempObj.GetComponent<willy_die_effect>();
             die_fx.disable_die_effects();
 
             normal_ui.SetActive(true);
@@ -1365,7 +1365,7 @@ public class PlayerDetection : MonoBehaviour
                 PlayerPrefs.Save();
                 weaponstripe();
                 // Reselecting the held weapon gives it the new damage.
-                ((PatchPos)GetComponent(typeof(PatchPos))).PatchOn();
+                GetComponent<PatchPos>().PatchOn();
             }
             else
             {

@@ -22,7 +22,7 @@ public class PublicEnemyAI : MonoBehaviour {
 		if(StaticVariables.EnemyNo_Instatntiate < 0)
 		StaticVariables.EnemyNo_Instatntiate =0;
 		StaticVariables.LockAttackingEnemy = false;
-		NavMeshAgent agent  = (NavMeshAgent)GetComponent(typeof(NavMeshAgent));
+		NavMeshAgent agent  = GetComponent<NavMeshAgent>();
 	
 		// Agent and collider are disabled first so the body cannot be steered back up or hit again
 		// while it sinks.

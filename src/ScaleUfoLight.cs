@@ -16,7 +16,7 @@ public class ScaleUfoLight : MonoBehaviour
 		// destroyed 5 s later.
 		if (transform.localScale.y >= 6)
 		{
-			((SpawnerAI)player.gameObject.GetComponent(typeof(SpawnerAI))).enabled = true;
+			player.gameObject.GetComponent<SpawnerAI>().enabled = true;
 			Destroy(transform.parent.gameObject, 5f);
 		}
 		else

@@ -60,12 +60,12 @@ public class SpiderAI : MonoBehaviour {
 
         playerObject = GameObject.Find("Willy_IN_Tpose");
         RayStartObject = transform.Find("RayStartPoint").gameObject;
-        PublicScript = (PublicEnemyAI)GetComponent(typeof(PublicEnemyAI));
-        WillyPlayerScript = (PlayerDetection)playerObject.GetComponent(typeof(PlayerDetection));
-        EnemyAnimator = (Animator)GetComponent(typeof(Animator));
-        Willy_Animator = (Animator)playerObject.GetComponent(typeof(Animator));
+        PublicScript = GetComponent<PublicEnemyAI>();
+        WillyPlayerScript = playerObject.GetComponent<PlayerDetection>();
+        EnemyAnimator = GetComponent<Animator>();
+        Willy_Animator = playerObject.GetComponent<Animator>();
         startPosition = transform.position;
-        agent = (NavMeshAgent)GetComponent(typeof(NavMeshAgent));
+        agent = GetComponent<NavMeshAgent>();
         ForAngleCheck = PublicScript;
         // The most recently started spider becomes the shared enemy object and gets a fresh
         // reaction.
@@ -114,12 +114,12 @@ public class SpiderAI : MonoBehaviour {
                     if (hit.collider.name == "Willy_IN_Tpose") {
                         // The special move window lies strictly between 3 and 3.7 units. At 3.2 it
                         // is open. At exactly 3 or 3.7 it is closed.
-                        bool condition = (bool)(hit.distance < 3.7f);
+                        bool condition = hit.distance < 3.7f;
                         if (condition) {
-                            condition = (bool)(hit.distance > 3f);
+                            condition = hit.distance > 3f;
                         }
                         bool specialMovePossibility = condition;
-                        if ((bool)(hit.distance < StaticVariables.WillyHitDistance) || specialMovePossibility) {
+                        if (hit.distance < StaticVariables.WillyHitDistance || specialMovePossibility) {
                             Vector3 from = transform.position - playerObject.transform.localPosition;
                             Vector3 forward2 = playerObject.transform.forward;
                             float angle = Vector3.Angle(from, forward2);
@@ -129,7 +129,7 @@ public class SpiderAI : MonoBehaviour {
                             // has no PublicEnemyAI, or the current focus's angle is not smaller
                             // than this one. The assignment to ForAngleCheck inside the condition
                             // is a side effect that keeps the last compared enemy.
-                            if (PublicScript.WillyangleDot < StaticVariables.attackAngle && (StaticVariables.EnemyObject == null || !(ForAngleCheck = (PublicEnemyAI)StaticVariables.EnemyObject.GetComponent(typeof(PublicEnemyAI))) || ForAngleCheck.WillyangleDot >= PublicScript.WillyangleDot)) {
+                            if (PublicScript.WillyangleDot < StaticVariables.attackAngle && (StaticVariables.EnemyObject == null || !(ForAngleCheck = StaticVariables.EnemyObject.GetComponent<PublicEnemyAI>()) || ForAngleCheck.WillyangleDot >= PublicScript.WillyangleDot)) {
                                 // The reaction flag is re-armed only when focus moves to a
                                 // different enemy, not every frame it stays here.
                                 if (StaticVariables.EnemyObject != transform) {
@@ -175,7 +175,7 @@ public class SpiderAI : MonoBehaviour {
                                 WillyBackAttack = PublicScript.WillyangleDot > 150;
                                 // The dot product uses the unnormalised offset, so 0.25 is a
                                 // distance along forward in world units, not a cosine.
-                                if (((bool)(num > 0.25f) || WillyBackAttack) && localIndex != StaticVariables.EnemyLock) {
+                                if ((num > 0.25f || WillyBackAttack) && localIndex != StaticVariables.EnemyLock) {
                                     EnemyAnimator.SetBool("move", false);
                                     EnemyAnimator.SetInteger("attack_id", 0);
                                     if (StaticVariables.EnemyNo_Instatntiate == 1) {
@@ -204,7 +204,7 @@ public class SpiderAI : MonoBehaviour {
                                 else if (!SpiderWalk) {
                                     float num3 = Vector3.Dot(toOther, forward);
                                     WillyBackAttack = PublicScript.WillyangleDot > 150;
-                                    if (((bool)(num3 > 0.25f) || WillyBackAttack) && localIndex != StaticVariables.EnemyLock) {
+                                    if ((num3 > 0.25f || WillyBackAttack) && localIndex != StaticVariables.EnemyLock) {
                                         EnemyAnimator.SetBool("move", false);
                                         EnemyAnimator.SetInteger("attack_id", 0);
                                         if (StaticVariables.EnemyNo_Instatntiate == 1) {
@@ -392,13 +392,13 @@ public class SpiderAI : MonoBehaviour {
         // With a starting health of 10, below 4 shows red, below 7 shows yellow, and otherwise
         // green.
         if (ThisEnemyHealth < (enemyHelthConst * 0.4f)) {
-            ((Renderer)(object)lifeBar.GetChild(0).GetComponent(typeof(Renderer))).material.color = Color.red;
+            lifeBar.GetChild(0).GetComponent<Renderer>().material.color = Color.red;
         }
         else if (ThisEnemyHealth < (enemyHelthConst * 0.7f)) {
-            ((Renderer)(object)lifeBar.GetChild(0).GetComponent(typeof(Renderer))).material.color = Color.yellow;
+            lifeBar.GetChild(0).GetComponent<Renderer>().material.color = Color.yellow;
         }
         else {
-            ((Renderer)(object)lifeBar.GetChild(0).GetComponent(typeof(Renderer))).material.color = Color.green;
+            lifeBar.GetChild(0).GetComponent<Renderer>().material.color = Color.green;
         }
     }
 

@@ -69,14 +69,14 @@ public class WareWolfAI : MonoBehaviour
 		playerObject = GameObject.Find("Willy_IN_Tpose");
         RayStartObject = transform.Find("RayStartPoint").gameObject;
 
-		PublicScript = (PublicEnemyAI)GetComponent(typeof(PublicEnemyAI));
-		WillyPlayerScript =  (PlayerDetection)playerObject.GetComponent(typeof(PlayerDetection));
+		PublicScript = GetComponent<PublicEnemyAI>();
+		WillyPlayerScript =  playerObject.GetComponent<PlayerDetection>();
 
-		EnemyAnimator = (Animator)GetComponent(typeof(Animator));
-		Willy_Animator =  (Animator)playerObject.GetComponent(typeof(Animator));	
+		EnemyAnimator = GetComponent<Animator>();
+		Willy_Animator =  playerObject.GetComponent<Animator>();	
 
 		startPosition = transform.position;
-		agent = (NavMeshAgent)GetComponent(typeof(NavMeshAgent));
+		agent = GetComponent<NavMeshAgent>();
 
 		ForAngleCheck = PublicScript;
         
@@ -153,7 +153,7 @@ public class WareWolfAI : MonoBehaviour
 							{
 								// Refreshes the cached rival from the current target. A target
 								// without PublicEnemyAI is simply replaced.
-								ForAngleCheck = (PublicEnemyAI)StaticVariables.EnemyObject.GetComponent(typeof(PublicEnemyAI));	
+								ForAngleCheck = StaticVariables.EnemyObject.GetComponent<PublicEnemyAI>();	
 								if(ForAngleCheck == null)
 									StaticVariables.EnemyObject = transform;
 							}
@@ -485,11 +485,11 @@ public class WareWolfAI : MonoBehaviour
     // With a starting health of 10, health below 4 is red, 4 to 6 is yellow and 7 or more is
     // green.
     if(ThisEnemyHealth < enemyHelthConst * 0.4f)
-		((Renderer)lifeBar.GetChild(0).GetComponent(typeof(Renderer))).material.color = Color.red;
+		lifeBar.GetChild(0).GetComponent<Renderer>().material.color = Color.red;
 	else if(ThisEnemyHealth < enemyHelthConst * 0.7f)
-        ((Renderer)lifeBar.GetChild(0).GetComponent(typeof(Renderer))).material.color = Color.yellow;
+        lifeBar.GetChild(0).GetComponent<Renderer>().material.color = Color.yellow;
 	else
-        ((Renderer)lifeBar.GetChild(0).GetComponent(typeof(Renderer))).material.color = Color.green;
+        lifeBar.GetChild(0).GetComponent<Renderer>().material.color = Color.green;
     }
 	public virtual void IntroOver()   => introOver = true;
 	public virtual void Main() {}

@@ -41,10 +41,10 @@ public class director : MonoBehaviour {
     /// satan_animator2 is never assigned here.
     /// </summary>
     public virtual void Start() {
-        common = willy.GetComponent (typeof(Animator)) as Animator;
-        common2 = willy2.GetComponent (typeof(Animator)) as Animator;
-        camera_animator = camera1.GetComponent (typeof(Animator)) as Animator;
-        satan_animator = satan.GetComponent (typeof(Animator)) as Animator;
+        common = willy.GetComponent<Animator>();
+        common2 = willy2.GetComponent<Animator>();
+        camera_animator = camera1.GetComponent<Animator>();
+        satan_animator = satan.GetComponent<Animator>();
     }
 
     /// <summary>

@@ -24,11 +24,11 @@ public class newEnemyAi : MonoBehaviour
 
 	public virtual void Start()
 	{
-		EnemyAnimator = (Animator)GetComponent(typeof(Animator));
-		Willy_Animator =  (Animator)playerObject.GetComponent(typeof(Animator));	
+		EnemyAnimator = GetComponent<Animator>();
+		Willy_Animator =  playerObject.GetComponent<Animator>();	
 
 		startPosition = transform.position;
-		agent = (NavMeshAgent)GetComponent(typeof(NavMeshAgent));
+		agent = GetComponent<NavMeshAgent>();
 
 		// A full-path hash, compared below with the state being entered.
 		EnemyIdle = Animator.StringToHash("Base Layer.idle_goblin");

@@ -42,11 +42,11 @@ public class satanAI : MonoBehaviour
 		difuse = Shader.Find("Legacy Shaders/Diffuse");
 		playerObject = GameObject.Find("Willy_IN_Tpose");
 		RayStartObject = transform.Find("RayStartPoint").gameObject;
-		PublicScript = (PublicEnemyAI)GetComponent(typeof(PublicEnemyAI));
-		WillyPlayerScript = (PlayerDetection)playerObject.GetComponent(typeof(PlayerDetection));
-		EnemyAnimator = (Animator)GetComponent(typeof(Animator));
-		Willy_Animator = (Animator)playerObject.GetComponent(typeof(Animator));
-		agent = (NavMeshAgent)GetComponent(typeof(NavMeshAgent));
+		PublicScript = GetComponent<PublicEnemyAI>();
+		WillyPlayerScript = playerObject.GetComponent<PlayerDetection>();
+		EnemyAnimator = GetComponent<Animator>();
+		Willy_Animator = playerObject.GetComponent<Animator>();
+		agent = GetComponent<NavMeshAgent>();
 		ForAngleCheck = PublicScript;
 		StaticVariables.EnemyObject = transform;
 		StaticVariables.EnemyReactionActive = true;
@@ -84,7 +84,7 @@ public class satanAI : MonoBehaviour
 			{
 				if (StaticVariables.EnemyObject != null)
 				{
-					ForAngleCheck = (PublicEnemyAI)StaticVariables.EnemyObject.GetComponent(typeof(PublicEnemyAI));
+					ForAngleCheck = StaticVariables.EnemyObject.GetComponent<PublicEnemyAI>();
 					if (ForAngleCheck == null)
 						ForAngleCheck = PublicScript;
 				}
