@@ -14,20 +14,16 @@ public class CamarPivotControler : MonoBehaviour
         // yaw is 0.
         if (Joystick.position.y < 0)
         {
-            var y_1 = 180;
-            Vector3 vector3_1;
-            transform.localEulerAngles = vector3_1 = new Vector3(
+            transform.localEulerAngles = new Vector3(
                 transform.localEulerAngles.x,
-                y_1,
+                180,
                 transform.localEulerAngles.z);
         }
         else
         {
-            var y = 0;
-            Vector3 vector3;
-            transform.localEulerAngles = vector3 = new Vector3(
+            transform.localEulerAngles = new Vector3(
                 transform.localEulerAngles.x,
-                y,
+                0,
                 transform.localEulerAngles.z);
         }
     }

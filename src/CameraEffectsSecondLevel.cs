@@ -65,12 +65,10 @@ public class CameraEffectsSecondLevel : MonoBehaviour
                     // the target.
                     if (target[GamePlay_No].transform.name == "Section")
                     {
-                        var z_1 = 1.6f;
-                        Vector3 vector3_1;
-                        doorOpenEffect.transform.position = vector3_1 = new Vector3(
+                        doorOpenEffect.transform.position = new Vector3(
                             doorOpenEffect.transform.position.x,
                             doorOpenEffect.transform.position.y,
-                            z_1);
+                            1.6f);
                     }
                 }
             }
@@ -93,12 +91,10 @@ public class CameraEffectsSecondLevel : MonoBehaviour
                 // frames, and 3.5 ends at 2.5.
                 if (target[GamePlay_No].transform.localScale.z > 3)
                 {
-                    var z_2 = target[GamePlay_No].transform.localScale.z - 1;
-                    Vector3 vector3_2;
-                    target[GamePlay_No].transform.localScale = vector3_2 = new Vector3(
+                    target[GamePlay_No].transform.localScale = new Vector3(
                         target[GamePlay_No].transform.localScale.x,
                         target[GamePlay_No].transform.localScale.y,
-                        z_2);
+                        target[GamePlay_No].transform.localScale.z - 1);
                 }
             }
             else
@@ -153,11 +149,9 @@ public class CameraEffectsSecondLevel : MonoBehaviour
                                         transform.RotateAround(target[GamePlay_No].transform.position, Vector3.up, Time.deltaTime * rotspeed);
                                         transform.Translate(Vector3.right * Time.deltaTime * 10);
                                         hell_line.SetActive(false);
-                                        var y_2 = hell_Platform.transform.position.y - 0.01f;
-                                        Vector3 vector3_3;
-                                        hell_Platform.transform.position = vector3_3 = new Vector3(
+                                        hell_Platform.transform.position = new Vector3(
                                             hell_Platform.transform.position.x,
-                                            y_2,
+                                            hell_Platform.transform.position.y - 0.01f,
                                             hell_Platform.transform.position.z);
 
                                         transform.LookAt(target[GamePlay_No]);

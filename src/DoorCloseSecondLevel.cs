@@ -33,22 +33,18 @@ public class DoorCloseSecondLevel : MonoBehaviour
                 {
                     // Saves the current position so the next enable can move the door back to it.
                     prevsPos = transform.position.x;
-                    var x_6 = oldTransform;
-                    Vector3 vector3_5;
-                    transform.position = vector3_5 = new Vector3(
-                        x_6,
+                    transform.position = new Vector3(
+                        oldTransform,
                         transform.position.y,
                         transform.position.z);
                 }
                 else
                 {
                     prevsPos = transform.position.z;
-                    var z_1 = oldTransform;
-                    Vector3 vector3_1;
-                    transform.position = vector3_1 = new Vector3(
+                    transform.position = new Vector3(
                         transform.position.x,
                         transform.position.y,
-                        z_1);
+                        oldTransform);
                 }
 
                 this.DoorClose = true;
@@ -57,21 +53,17 @@ public class DoorCloseSecondLevel : MonoBehaviour
             {
                 if (!typeTwo)
                 {
-                    var x_7 = prevsPos;
-                    Vector3 vector3_6;
-                    transform.position = vector3_6 = new Vector3(
-                        x_7,
+                    transform.position = new Vector3(
+                        prevsPos,
                         transform.position.y,
                         transform.position.z);
                 }
                 else
                 {
-                    var z_2 = prevsPos;
-                    Vector3 vector3_2;
-                    transform.position = vector3_2 = new Vector3(
+                    transform.position = new Vector3(
                         transform.position.x,
                         transform.position.y,
-                        z_2);
+                        prevsPos);
                 }
 
                 this.DoorClose = false;
@@ -83,22 +75,18 @@ public class DoorCloseSecondLevel : MonoBehaviour
             if (!typeTwo)
             {
                 prevsPos = transform.position.x;
-                var x_8 = oldTransform;
-                Vector3 vector3_7;
-                transform.position = vector3_7 = new Vector3(
-                    x_8,
+                transform.position = new Vector3(
+                    oldTransform,
                     transform.position.y,
                     transform.position.z);
             }
             else
             {
                 prevsPos = transform.position.z;
-                var z_3 = oldTransform;
-                Vector3 vector3_3;
-                transform.position = vector3_3 = new Vector3(
+                transform.position = new Vector3(
                     transform.position.x,
                     transform.position.y,
-                    z_3);
+                    oldTransform);
             }
 
             this.DoorClose = true;

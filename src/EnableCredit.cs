@@ -19,13 +19,9 @@ public class EnableCredit : MonoBehaviour
 		{
 			camSwitch = true;
 			transform.position = new Vector3(0, 1f, 0.1f);
-			int temp_byte;
-			temp_byte = 0;
-			Vector3 temp_Vector3 = transform.eulerAngles;
-			float x;
-			temp_Vector3.x = x = temp_byte;
-			Vector3 value;
-			transform.eulerAngles = value = temp_Vector3;
+			Vector3 eulerAngles = transform.eulerAngles;
+			eulerAngles.x = 0;
+			transform.eulerAngles = eulerAngles;
 			StartCoroutine(OnEnableCredit());
 		}
 	}

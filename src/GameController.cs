@@ -340,9 +340,9 @@ public class GameController : MonoBehaviour
 	{
 		Pot.SetActive(value: true);
 		float x = PotInstantiate_Place[Pot_No].transform.position.x;
-		Vector3 position = (Pot.transform.position = new Vector3(x, Pot.transform.position.y, Pot.transform.position.z));
+		Pot.transform.position = new Vector3(x, Pot.transform.position.y, Pot.transform.position.z);
 		float z = PotInstantiate_Place[Pot_No].transform.position.z;
-		Vector3 position2 = (Pot.transform.position = new Vector3(Pot.transform.position.x, Pot.transform.position.y, z));
+		Pot.transform.position = new Vector3(Pot.transform.position.x, Pot.transform.position.y, z);
 		Pot_No++;
 	}
 
@@ -376,11 +376,11 @@ public class GameController : MonoBehaviour
 		{
 			extra.SetActive(value: true);
 			float x = StaticVariables.EnemyObject.transform.position.x;
-			Vector3 position = (extra.transform.position = new Vector3(x, extra.transform.position.y, extra.transform.position.z));
+			extra.transform.position = new Vector3(x, extra.transform.position.y, extra.transform.position.z);
 			float z = StaticVariables.EnemyObject.transform.position.z;
-			Vector3 position2 = (extra.transform.position = new Vector3(extra.transform.position.x, extra.transform.position.y, z));
+			extra.transform.position = new Vector3(extra.transform.position.x, extra.transform.position.y, z);
 			float y = StaticVariables.EnemyObject.transform.position.y + 0.25f;
-			Vector3 position3 = (extra.transform.position = new Vector3(extra.transform.position.x, y, extra.transform.position.z));
+			extra.transform.position = new Vector3(extra.transform.position.x, y, extra.transform.position.z);
 		}
 	}
 
@@ -408,7 +408,7 @@ public class GameController : MonoBehaviour
 	{
 		Teleport.transform.position = EnemyBoss.transform.position;
 		float y = EnemyBoss.transform.position.y + 0.5f;
-		Vector3 position = (Teleport.transform.position = new Vector3(Teleport.transform.position.x, y, Teleport.transform.position.z));
+		Teleport.transform.position = new Vector3(Teleport.transform.position.x, y, Teleport.transform.position.z);
 		Teleport.SetActive(value: true);
 		EnableCameraEffects();
 	}

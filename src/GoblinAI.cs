@@ -311,9 +311,8 @@ public class GoblinAI : MonoBehaviour
 		{
 			// The player gets a 50/50 chance to react or to block. A back attack always plays
 			// reaction 5.
-			int num = Random.Range(0, 2);
-			int num2 = num;
-			if (num2 == 0)
+			int reactionOrBlock = Random.Range(0, 2);
+			if (reactionOrBlock == 0)
 			{
 				Willy_Animator.SetTrigger("ReactionTrigger");
 				Willy_Animator.SetInteger("Reaction", reactionId);
@@ -321,7 +320,7 @@ public class GoblinAI : MonoBehaviour
 			}
 			else
 			{
-				if (num2 == 1)
+				if (reactionOrBlock == 1)
 				{
 					Willy_Animator.SetTrigger("BlockTrigger");
 					Willy_Animator.SetInteger("Block", reactionId);
@@ -341,25 +340,22 @@ public class GoblinAI : MonoBehaviour
 		// 0.1 gives a bar width of 0.6.
 		if (!(lifeBar.localScale.x <= 0))
 		{
-			float num = ThisEnemyHealth * lifeBarRatio;
 			Vector3 localScale = lifeBar.localScale;
-			float num2 = (localScale.x = num);
-			Vector3 localScale2 = (lifeBar.localScale = localScale);
+			localScale.x = ThisEnemyHealth * lifeBarRatio;
+			lifeBar.localScale = localScale;
 		}
 		else
 		{
-			int x = 0;
-			Vector3 localScale3 = lifeBar.localScale;
-			float num3 = (localScale3.x = x);
-			Vector3 localScale4 = (lifeBar.localScale = localScale3);
+			Vector3 localScale = lifeBar.localScale;
+			localScale.x = 0;
+			lifeBar.localScale = localScale;
 		}
 		lifeBarHandle();
 		if (ThisEnemyHealth < 1)
 		{
-			int x2 = 0;
-			Vector3 localScale5 = lifeBar.localScale;
-			float num4 = (localScale5.x = x2);
-			Vector3 localScale6 = (lifeBar.localScale = localScale5);
+			Vector3 localScale = lifeBar.localScale;
+			localScale.x = 0;
+			lifeBar.localScale = localScale;
 			diebool = true;
 			// These set up the index handoff that Update applies to the last-spawned goblin.
 			StaticVariables.EnemyIndexCorrectn = StaticVariables.EnemyNo_Instatntiate;
@@ -393,8 +389,7 @@ public class GoblinAI : MonoBehaviour
 	{
 		SpecialMove = false;
 		playerObject.GetComponent<mouseRotation>().enabled = false;
-		int value = 10;
-		Willy_Animator.SetInteger("Attack", value);
+		Willy_Animator.SetInteger("Attack", 10);
 		Willy_Animator.SetTrigger("AttackTrigger");
 		playerObject.transform.LookAt(StaticVariables.EnemyObject);
 	}

@@ -24,10 +24,9 @@ public class PatchPos : MonoBehaviour
 		if (transform.position.y < (position.y - 0.2f))
 		{
 			Debug.Log("888888888888Drop8888888888888888");
-			float y;
-			var temp_Vector3 = transform.position;
-			temp_Vector3.y = y = position.y + 0.5f;
-			var value = transform.position = temp_Vector3;
+			var newPosition = transform.position;
+			newPosition.y = position.y + 0.5f;
+			transform.position = newPosition;
 			PatchOn();
 		}
 	}
@@ -38,47 +37,45 @@ public class PatchPos : MonoBehaviour
 	/// </summary>
 	public virtual void PatchOn()
 	{
-		int temp_byte;
-		temp_byte = gameObject.GetComponent<PlayerDetection>().WhichWeapon;
+		int whichWeapon = gameObject.GetComponent<PlayerDetection>().WhichWeapon;
 		{
-			var temp_byte2 = temp_byte;
-			if (temp_byte2 == 0)
+			if (whichWeapon == 0)
 			{
 				gameObject.GetComponent<PlayerDetection>().BaseBallBatSelect();
 			}
 			else
 			{
-				if (temp_byte2 == 1)
+				if (whichWeapon == 1)
 				{
 					gameObject.GetComponent<PlayerDetection>().PistolSelect();
 				}
 				else
 				{
-					if (temp_byte2 == 2)
+					if (whichWeapon == 2)
 					{
 						gameObject.GetComponent<PlayerDetection>().ShotGunSelect();
 					}
 					else
 					{
-						if (temp_byte2 == 3)
+						if (whichWeapon == 3)
 						{
 							gameObject.GetComponent<PlayerDetection>().RifleSelect();
 						}
 						else
 						{
-							if (temp_byte2 == 4)
+							if (whichWeapon == 4)
 							{
 								gameObject.GetComponent<PlayerDetection>().MachineGunSelect();
 							}
 							else
 							{
-								if (temp_byte2 == 5)
+								if (whichWeapon == 5)
 								{
 									gameObject.GetComponent<PlayerDetection>().BallSelect();
 								}
 								else
 								{
-									if (temp_byte2 == 6)
+									if (whichWeapon == 6)
 									{
 										gameObject.GetComponent<PlayerDetection>().HandSelect();
 									}

@@ -92,11 +92,10 @@ public class PlayCutScene : MonoBehaviour
 		}
 		else
 		{
-			float z;
-			var temp_Vector3 = loadImg.transform.eulerAngles;
+			var eulerAngles = loadImg.transform.eulerAngles;
 			// Spins 10 degrees per frame, so the speed depends on the frame rate.
-			temp_Vector3.z = z = loadImg.transform.eulerAngles.z + 10;
-			var value = loadImg.transform.eulerAngles = temp_Vector3;
+			eulerAngles.z = loadImg.transform.eulerAngles.z + 10;
+			loadImg.transform.eulerAngles = eulerAngles;
 		}
 	}
 

@@ -904,9 +904,8 @@ public class PlayerDetection : MonoBehaviour
             StaticVariables.willyDead = false;
             StaticVariables.WillyEnergy = 100;
             // Bar offset 0 is taken as the full-energy position, matching energy 100.
-            float SubAmount = 0;
             var imgPos = StaticVariables.EnergyLevel.anchoredPosition;
-            imgPos.y = SubAmount;
+            imgPos.y = 0;
             StaticVariables.EnergyLevel.anchoredPosition = imgPos;
             WillysAnimator.SetTrigger("ReLife");
             ActionButtonExit();
@@ -1389,50 +1388,45 @@ public class PlayerDetection : MonoBehaviour
         // The hand shows a full bar and "1X" and can never be upgraded.
         if (WhichWeapon == 6)
         {
-            var xValue = 1;
-            var imgPos = weaponStripe.rectTransform.localScale;
-            imgPos.x = xValue;
-            weaponStripe.rectTransform.localScale = imgPos;
+            var stripeScale = weaponStripe.rectTransform.localScale;
+            stripeScale.x = 1;
+            weaponStripe.rectTransform.localScale = stripeScale;
             levelDamage.text = "1X";
             upgradeButton.SetActive(false);
             fullupgradeText.SetActive(true);
         }
         else if (StaticVariables.damageUpgrade[WhichWeapon] == 2.5f)
         {
-            var xValue = 0.99f;
-            var imgPos = weaponStripe.rectTransform.localScale;
-            imgPos.x = xValue;
-            weaponStripe.rectTransform.localScale = imgPos;
+            var stripeScale = weaponStripe.rectTransform.localScale;
+            stripeScale.x = 0.99f;
+            weaponStripe.rectTransform.localScale = stripeScale;
             levelDamage.text = "4X";
             upgradeButton.SetActive(false);
             fullupgradeText.SetActive(true);
         }
         else if (StaticVariables.damageUpgrade[WhichWeapon] == 2f)
         {
-            var xValue = 0.66f;
-            var imgPos = weaponStripe.rectTransform.localScale;
-            imgPos.x = xValue;
-            weaponStripe.rectTransform.localScale = imgPos;
+            var stripeScale = weaponStripe.rectTransform.localScale;
+            stripeScale.x = 0.66f;
+            weaponStripe.rectTransform.localScale = stripeScale;
             levelDamage.text = "3X";
             upgradeButton.SetActive(true);
             fullupgradeText.SetActive(false);
         }
         else if (StaticVariables.damageUpgrade[WhichWeapon] == 1.5f)
         {
-            var xValue = 0.33f;
-            var imgPos = weaponStripe.rectTransform.localScale;
-            imgPos.x = xValue;
-            weaponStripe.rectTransform.localScale = imgPos;
+            var stripeScale = weaponStripe.rectTransform.localScale;
+            stripeScale.x = 0.33f;
+            weaponStripe.rectTransform.localScale = stripeScale;
             levelDamage.text = "2X";
             upgradeButton.SetActive(true);
             fullupgradeText.SetActive(false);
         }
         else if (StaticVariables.damageUpgrade[WhichWeapon] == 1f)
         {
-            var xValue = 0f;
-            var imgPos = weaponStripe.rectTransform.localScale;
-            imgPos.x = xValue;
-            weaponStripe.rectTransform.localScale = imgPos;
+            var stripeScale = weaponStripe.rectTransform.localScale;
+            stripeScale.x = 0f;
+            weaponStripe.rectTransform.localScale = stripeScale;
             levelDamage.text = "1X";
             upgradeButton.SetActive(true);
             fullupgradeText.SetActive(false);

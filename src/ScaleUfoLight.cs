@@ -11,7 +11,6 @@ public class ScaleUfoLight : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float y;
 		// Once the beam reaches scale 6 on Y, spawning is switched on and the beam's parent is
 		// destroyed 5 s later.
 		if (transform.localScale.y >= 6)
@@ -21,10 +20,10 @@ public class ScaleUfoLight : MonoBehaviour
 		}
 		else
 		{
-			var temp_Vector3 = transform.localScale;
+			var localScale = transform.localScale;
 			// Grows 2 units per second, so from a scale of 0 it takes about 3 s to reach 6.
-			temp_Vector3.y = y = transform.localScale.y + 2 * Time.deltaTime;
-			var value = transform.localScale = temp_Vector3;
+			localScale.y = transform.localScale.y + 2 * Time.deltaTime;
+			transform.localScale = localScale;
 		}
 	}
 

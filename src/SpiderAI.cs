@@ -315,22 +315,19 @@ public class SpiderAI : MonoBehaviour {
 
         // The bar width is health times lifeBarRatio. Once the scale has reached 0 it stays at 0.
         if (lifeBar.localScale.x > 0) {
-            float x = ThisEnemyHealth * lifeBarRatio;
-            Vector3 vector = lifeBar.localScale;
-            vector.x = x;
-            lifeBar.localScale = vector;
+            Vector3 localScale = lifeBar.localScale;
+            localScale.x = ThisEnemyHealth * lifeBarRatio;
+            lifeBar.localScale = localScale;
         }
         else {
-            int num = 0;
-            Vector3 vector4 = lifeBar.localScale;
-            vector4.x = num;
-            lifeBar.localScale = vector4;
+            Vector3 localScale = lifeBar.localScale;
+            localScale.x = 0;
+            lifeBar.localScale = localScale;
         }
         if (ThisEnemyHealth < 1) {
-            int num2 = 0;
-            Vector3 vector5 = lifeBar.localScale;
-            vector5.x = num2;
-            lifeBar.localScale = vector5;
+            Vector3 localScale = lifeBar.localScale;
+            localScale.x = 0;
+            lifeBar.localScale = localScale;
             // The current spawn count and this index are recorded so that the matching live spider
             // inherits this index in Update.
             StaticVariables.EnemyIndexCorrectn = StaticVariables.EnemyNo_Instatntiate;
