@@ -96,8 +96,8 @@ public class GameController : MonoBehaviour
 			// Range(1, 11) gives 1..10. Rolls 4 and 6 (20%) drop a diamond, and 9 drops health. A
 			// roll of 2 drops health only in Home and 3 only in SchoolLevel. Any other roll drops
 			// health only for the boss named "Satan" or when WillyEnergy is below 20.
-			int num = Random.Range(1, 11);
-			if (num == 4 || num == 6)
+			int roll = Random.Range(1, 11);
+			if (roll == 4 || roll == 6)
 			{
 				if (StaticVariables.EnemyObject != null)
 				{
@@ -106,7 +106,7 @@ public class GameController : MonoBehaviour
 			}
 			else
 			{
-				if (num == 9)
+				if (roll == 9)
 				{
 					if (StaticVariables.EnemyObject != null)
 					{
@@ -115,7 +115,7 @@ public class GameController : MonoBehaviour
 				}
 				else
 				{
-					if (num == 2)
+					if (roll == 2)
 					{
 						if (SceneManager.GetActiveScene().name == "Home" && StaticVariables.EnemyObject != null)
 						{
@@ -124,7 +124,7 @@ public class GameController : MonoBehaviour
 					}
 					else
 					{
-						if (num == 3)
+						if (roll == 3)
 						{
 							if (SceneManager.GetActiveScene().name == "SchoolLevel" && StaticVariables.EnemyObject != null)
 							{
@@ -390,8 +390,8 @@ public class GameController : MonoBehaviour
 		// This overwrites the prefab reference with the spawned instance, so NextLevel follows the
 		// live boss. A second call would clone that instance.
 		EnemyBoss = (GameObject)Instantiate(EnemyBoss);
-		GameObject gameObject = Instantiate(enemy_boss_explotion, EnemyBossWall.transform.position, Quaternion.identity) as GameObject;
-		Destroy(gameObject, 3.2f);
+		GameObject explosion = Instantiate(enemy_boss_explotion, EnemyBossWall.transform.position, Quaternion.identity) as GameObject;
+		Destroy(explosion, 3.2f);
 		EnemyBossWall.SetActive(value: false);
 		// Slow motion at 30% speed. Invoke delays follow scaled time, so the reset comes about 5
 		// real seconds later.

@@ -111,38 +111,37 @@ public class GoblinAI : MonoBehaviour
 			}
 			// Squared distances avoid a square root. With maxDistance 5, the chase starts inside
 			// 25 squared units.
-			float num = maxDistance * maxDistance;
-			Vector3 vector = transform.TransformDirection(Vector3.forward);
-			Vector3 vector2 = playerObject.transform.localPosition - transform.localPosition;
-			bool flag = vector2.sqrMagnitude < num;
-			StaticVariables.EnemyInRange = flag;
-			if (flag)
+			float squaredMaxDistance = maxDistance * maxDistance;
+			Vector3 forward = transform.TransformDirection(Vector3.forward);
+			Vector3 toPlayer = playerObject.transform.localPosition - transform.localPosition;
+			bool inRange = toPlayer.sqrMagnitude < squaredMaxDistance;
+			StaticVariables.EnemyInRange = inRange;
+			if (inRange)
 			{
 				agent.SetDestination(playerObject.transform.position);
 				transform.LookAt(agent.steeringTarget);
 				EnemyAnimator.SetBool("move", value: true);
 				RaycastHit hitInfo = default(RaycastHit);
-				Vector3 position = RayStartObject.transform.position;
-				Vector3 vector3 = playerObject.transform.position + new Vector3(0f, 0.3f, 0f);
-				if (Physics.Linecast(position, vector3, out hitInfo))
+				Vector3 rayStart = RayStartObject.transform.position;
+				Vector3 playerPos = playerObject.transform.position + new Vector3(0f, 0.3f, 0f);
+				if (Physics.Linecast(rayStart, playerPos, out hitInfo))
 				{
 					if (hitInfo.collider.name == playerObject.name)
 					{
-						// flag3 marks a band between 3 and 3.7 metres where a special move is
-						// allowed, separate from normal hit range.
-						bool flag2 = hitInfo.distance < 3.7f;
-						if (flag2)
+						// specialMovePossibility marks a band between 3 and 3.7 metres where a
+						// special move is allowed, separate from normal hit range.
+						bool specialMovePossibility = hitInfo.distance < 3.7f;
+						if (specialMovePossibility)
 						{
-							flag2 = hitInfo.distance > 3f;
+							specialMovePossibility = hitInfo.distance > 3f;
 						}
-						bool flag3 = flag2;
-						if (hitInfo.distance < StaticVariables.WillyHitDistance || flag3)
+						if (hitInfo.distance < StaticVariables.WillyHitDistance || specialMovePossibility)
 						{
-							Vector3 vector4 = transform.position - playerObject.transform.localPosition;
-							Vector3 vector5 = playerObject.transform.forward;
-							float num2 = Vector3.Angle(vector4, vector5);
-							PublicScript.WillyangleDot = num2;
-							bool flag4;
+							Vector3 fromPlayer = transform.position - playerObject.transform.localPosition;
+							Vector3 playerForward = playerObject.transform.forward;
+							float angle = Vector3.Angle(fromPlayer, playerForward);
+							PublicScript.WillyangleDot = angle;
+							bool focusThisEnemy;
 							// An angle at or above attackAngle takes this goblin out of focus.
 							// Otherwise it wins focus unless the current focused enemy has a
 							// smaller angle.
@@ -159,13 +158,13 @@ public class GoblinAI : MonoBehaviour
 										ForAngleCheck = PublicScript;
 									}
 								}
-								flag4 = !(ForAngleCheck.WillyangleDot < PublicScript.WillyangleDot) ? true : false;
+								focusThisEnemy = !(ForAngleCheck.WillyangleDot < PublicScript.WillyangleDot);
 							}
 							else
 							{
-								flag4 = false;
+								focusThisEnemy = false;
 							}
-							if (flag4)
+							if (focusThisEnemy)
 							{
 								if (StaticVariables.EnemyObject != transform)
 								{
@@ -178,7 +177,7 @@ public class GoblinAI : MonoBehaviour
 								lifeBar.gameObject.SetActive(true);
 								lifeBarHandle();
 								StaticVariables.EnemyAtFocus = transform;
-								if (flag3)
+								if (specialMovePossibility)
 								{
 									SpecialMove = true;
 								}
@@ -208,12 +207,12 @@ public class GoblinAI : MonoBehaviour
 						if (!(hitInfo.distance >= EnemyHitDistance))
 						{
 							EnemyAnimator.SetBool("move", value: false);
-							float num3 = Vector3.Dot(vector2, vector);
+							float checkEnemyFront = Vector3.Dot(toPlayer, forward);
 							// An angle above 150 degrees means the player's back is to this
 							// goblin, which lets it attack even when it is not facing the player.
 							WillyBackAttack = PublicScript.WillyangleDot > 150;
-							bool flag5 = num3 > 0.25f;
-							if (flag5 || WillyBackAttack)
+							bool inFront = checkEnemyFront > 0.25f;
+							if (inFront || WillyBackAttack)
 							{
 								if (localIndex != StaticVariables.EnemyLock)
 								{

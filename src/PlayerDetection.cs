@@ -161,9 +161,9 @@ public class PlayerDetection : MonoBehaviour
             StaticVariables.WeaponState[4] = 1;
         }
 
-        foreach (GameObject ua in WeaponsArray)
+        foreach (GameObject weapon in WeaponsArray)
         {
-            ua.SetActive(false);
+            weapon.SetActive(false);
         }
 
         // Set after the unlocks so that the held weapon keeps state 2 and is not overwritten with
@@ -871,8 +871,8 @@ public class PlayerDetection : MonoBehaviour
         WillysAnimator.SetInteger("DieAction",1);
 
         // Needs an object named WILLY_DIE_EFFECT in the scene.
-        var tempObj = GameObject.Find("WILLY_DIE_EFFECT");
-        willy_die_effect  die_fx = tempObj.GetComponent<willy_die_effect>();
+        var dieEffectObject = GameObject.Find("WILLY_DIE_EFFECT");
+        willy_die_effect  die_fx = dieEffectObject.GetComponent<willy_die_effect>();
         die_fx.enable_die_effects();
 
         normal_ui.SetActive(false);
@@ -909,8 +909,8 @@ public class PlayerDetection : MonoBehaviour
             StaticVariables.EnergyLevel.anchoredPosition = imgPos;
             WillysAnimator.SetTrigger("ReLife");
             ActionButtonExit();
-            var tempObj = GameObject.Find("WILLY_DIE_EFFECT");
-            willy_die_effect  die_fx = tempObj.GetComponent<willy_die_effect>();
+            var dieEffectObject = GameObject.Find("WILLY_DIE_EFFECT");
+            willy_die_effect  die_fx = dieEffectObject.GetComponent<willy_die_effect>();
             die_fx.disable_die_effects();
 
             normal_ui.SetActive(true);

@@ -105,24 +105,23 @@ public class SpiderAI : MonoBehaviour {
                 transform.LookAt(agent.steeringTarget);
                 EnemyAnimator.SetBool("move", true);
                 RaycastHit hit = default(RaycastHit);
-                Vector3 vector = RayStartObject.transform.position;
+                Vector3 rayStart = RayStartObject.transform.position;
                 // The line aims 0.3 units above the player's pivot so it reaches the body rather
                 // than the ground.
-                Vector3 vector2 = playerObject.transform.position + new Vector3(0f, 0.3f, 0f);
-                if (Physics.Linecast(vector, vector2, out hit)) {
-                    Debug.DrawLine(vector, vector2, Color.white);
+                Vector3 playerPos = playerObject.transform.position + new Vector3(0f, 0.3f, 0f);
+                if (Physics.Linecast(rayStart, playerPos, out hit)) {
+                    Debug.DrawLine(rayStart, playerPos, Color.white);
                     if (hit.collider.name == "Willy_IN_Tpose") {
                         // The special move window lies strictly between 3 and 3.7 units. At 3.2 it
                         // is open. At exactly 3 or 3.7 it is closed.
-                        bool condition = hit.distance < 3.7f;
-                        if (condition) {
-                            condition = hit.distance > 3f;
+                        bool specialMovePossibility = hit.distance < 3.7f;
+                        if (specialMovePossibility) {
+                            specialMovePossibility = hit.distance > 3f;
                         }
-                        bool specialMovePossibility = condition;
                         if (hit.distance < StaticVariables.WillyHitDistance || specialMovePossibility) {
-                            Vector3 from = transform.position - playerObject.transform.localPosition;
-                            Vector3 forward2 = playerObject.transform.forward;
-                            float angle = Vector3.Angle(from, forward2);
+                            Vector3 fromPlayer = transform.position - playerObject.transform.localPosition;
+                            Vector3 playerForward = playerObject.transform.forward;
+                            float angle = Vector3.Angle(fromPlayer, playerForward);
                             PublicScript.WillyangleDot = angle;
                             // This spider takes focus only if the player faces it within
                             // attackAngle, and then only if there is no focus, the current focus
@@ -169,13 +168,13 @@ public class SpiderAI : MonoBehaviour {
                         if (!(hit.distance >= EnemyFireDistance)) {
                             if (hit.distance >= PoisonAttack) {
                                 EnemyAnimator.SetBool("move", false);
-                                float num = Vector3.Dot(toOther, forward);
+                                float checkEnemyFront = Vector3.Dot(toOther, forward);
                                 // An angle above 150 degrees between the player's facing and the
                                 // direction to this spider counts as the player being behind.
                                 WillyBackAttack = PublicScript.WillyangleDot > 150;
                                 // The dot product uses the unnormalised offset, so 0.25 is a
                                 // distance along forward in world units, not a cosine.
-                                if ((num > 0.25f || WillyBackAttack) && localIndex != StaticVariables.EnemyLock) {
+                                if ((checkEnemyFront > 0.25f || WillyBackAttack) && localIndex != StaticVariables.EnemyLock) {
                                     EnemyAnimator.SetBool("move", false);
                                     EnemyAnimator.SetInteger("attack_id", 0);
                                     if (StaticVariables.EnemyNo_Instatntiate == 1) {
@@ -197,14 +196,14 @@ public class SpiderAI : MonoBehaviour {
                             else {
                                 // The integer Range excludes the upper bound, so this yields 1 or
                                 // 2, a 50% chance to keep walking.
-                                int num2 = UnityEngine.Random.Range(1, 3);
-                                if (num2 == 1) {
+                                int walkOrAttack = UnityEngine.Random.Range(1, 3);
+                                if (walkOrAttack == 1) {
                                     EnemyAnimator.SetBool("move", true);
                                 }
                                 else if (!SpiderWalk) {
-                                    float num3 = Vector3.Dot(toOther, forward);
+                                    float checkEnemyFront = Vector3.Dot(toOther, forward);
                                     WillyBackAttack = PublicScript.WillyangleDot > 150;
-                                    if ((num3 > 0.25f || WillyBackAttack) && localIndex != StaticVariables.EnemyLock) {
+                                    if ((checkEnemyFront > 0.25f || WillyBackAttack) && localIndex != StaticVariables.EnemyLock) {
                                         EnemyAnimator.SetBool("move", false);
                                         EnemyAnimator.SetInteger("attack_id", 0);
                                         if (StaticVariables.EnemyNo_Instatntiate == 1) {
@@ -262,9 +261,9 @@ public class SpiderAI : MonoBehaviour {
     public virtual void EnemyAttackEndEvent() {
         StaticVariables.EnemyLock = 0;
         // This yields 1 to 3, choosing the follow-up state after an attack.
-        int num = UnityEngine.Random.Range(1, 4);
+        int afterAttack = UnityEngine.Random.Range(1, 4);
         StaticVariables.LockAttackingEnemy = false;
-        EnemyAnimator.SetInteger("afterAttack", num);
+        EnemyAnimator.SetInteger("afterAttack", afterAttack);
     }
 
     public virtual void EnemyReadyFightStartEvent() {
@@ -291,8 +290,8 @@ public class SpiderAI : MonoBehaviour {
         else {
             // Range(0, 2) yields 0 or 1. 0 plays a hit reaction on the player, and 1 plays a block
             // with the same id.
-            int num = UnityEngine.Random.Range(0, 2);
-            switch (num) {
+            int reactionOrBlock = UnityEngine.Random.Range(0, 2);
+            switch (reactionOrBlock) {
                 default:
                     Willy_Animator.SetTrigger("BlockTrigger");
                     Willy_Animator.SetInteger("Block", reactionId);
@@ -375,14 +374,14 @@ public class SpiderAI : MonoBehaviour {
 
     public virtual void SpiderWebAttack() {
         // The web starts at SpiderKomb and is aimed at the player.
-        GameObject gameObject = UnityEngine.Object.Instantiate(SpiderWeb, SpiderKomb.transform.position, Quaternion.identity) as GameObject;
-        Vector3 up = playerObject.transform.position - SpiderKomb.transform.position;
+        GameObject web = UnityEngine.Object.Instantiate(SpiderWeb, SpiderKomb.transform.position, Quaternion.identity) as GameObject;
+        Vector3 toPlayer = playerObject.transform.position - SpiderKomb.transform.position;
         // Vertical offset is dropped so the web flies level.
-        up.y = 0;
+        toPlayer.y = 0;
         // At 20 units per second with the 0.2 second lifetime below, the web travels about 4
         // units.
-        gameObject.GetComponent<Rigidbody>().velocity = Vector3.Normalize(up) * 20;
-        UnityEngine.Object.Destroy(gameObject.gameObject, 0.2f);
+        web.GetComponent<Rigidbody>().velocity = Vector3.Normalize(toPlayer) * 20;
+        UnityEngine.Object.Destroy(web, 0.2f);
     }
 
     public virtual void lifeBarHandle() {

@@ -209,11 +209,11 @@ public class WareWolfAI : MonoBehaviour
 						{
 						
 							EnemyAnimator.SetBool("move", false);
-							float temp = Vector3.Dot(localPlayerPos, forward);
+							float checkEnemyFront = Vector3.Dot(localPlayerPos, forward);
 							
 							// The offset is not normalised, so 0.25 is in world units. A hero 0.5
 							// straight ahead gives 0.5 and counts as in front.
-							bool infront = temp > 0.25f;
+							bool infront = checkEnemyFront > 0.25f;
 
 							
 							// The else below belongs to the inner if. Only the enemy whose index
@@ -254,16 +254,16 @@ public class WareWolfAI : MonoBehaviour
 					{
 
 						// Gives 1 or 2, a coin toss between walking on and trying a screech.
-						int helper = Random.Range(1,3);
+						int walkOrScreech = Random.Range(1,3);
 
-						if(helper == 1)
+						if(walkOrScreech == 1)
 						EnemyAnimator.SetBool("move", true);
 						else
 						if(!WareWolfWalk)
 						{
-							float temp = Vector3.Dot(localPlayerPos, forward);
+							float checkEnemyFront = Vector3.Dot(localPlayerPos, forward);
 							
-							bool infront = temp > 0.25f;
+							bool infront = checkEnemyFront > 0.25f;
 
 							
 							if((infront || WillyBackAttack) )

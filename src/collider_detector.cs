@@ -29,26 +29,26 @@ public class collider_detector : MonoBehaviour
         if (StaticVariables.actionEnter && transform.name == "Pot_prefab_to_break")
             if (StaticVariables.whatWeaponHolding > 0 && StaticVariables.whatWeaponHolding < 5)
             {
-                var h = StaticVariables.whatWeaponHolding;
-                if (h == 1)
+                var weapon = StaticVariables.whatWeaponHolding;
+                if (weapon == 1)
                 {
                     if (StaticVariables.pistolBulletCount > 0 || StaticVariables.pistolBulletSet > 0) breakIt();
                 }
                 else
                 {
-                    if (h == 2)
+                    if (weapon == 2)
                     {
                         if (StaticVariables.shotgunBulletCount > 0 || StaticVariables.shotgunBulletSet > 0) breakIt();
                     }
                     else
                     {
-                        if (h == 3)
+                        if (weapon == 3)
                         {
                             if (StaticVariables.rifleBulletCount > 0 || StaticVariables.rifleBulletSet > 0) breakIt();
                         }
                         else
                         {
-                            if (h == 4)
+                            if (weapon == 4)
                             {
                                 if (StaticVariables.machinegunBulletCount > 0 || StaticVariables.machinegunBulletSet > 0) breakIt();
                             }
@@ -94,21 +94,21 @@ public class collider_detector : MonoBehaviour
         // must_game_card suppresses any drop. diamondFlag takes priority over heart.
         if (!must_game_card)
         {
-            int h;
-            if (diamondFlag) h = 1;
+            int bonus;
+            if (diamondFlag) bonus = 1;
             else
             {
-                if (heart) h = 2;
-                else h = UnityEngine.Random.Range(1, 3);
+                if (heart) bonus = 2;
+                else bonus = UnityEngine.Random.Range(1, 3);
             }
 
-            if (h == 1) Instantiate(diamond, transform.position, Quaternion.identity);
-            if (h == 2) Instantiate(health_pack, transform.position, Quaternion.identity);
-            if (h == 3)
+            if (bonus == 1) Instantiate(diamond, transform.position, Quaternion.identity);
+            if (bonus == 2) Instantiate(health_pack, transform.position, Quaternion.identity);
+            if (bonus == 3)
             {
             }
 
-            if (h == 4) print("nothing this time");
+            if (bonus == 4) print("nothing this time");
         }
     }
 }

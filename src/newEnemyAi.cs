@@ -73,7 +73,7 @@ public class newEnemyAi : MonoBehaviour
 				
 				if(hit.collider.name == "Willy_IN_Tpose")
 				{  
-					float temp2 = 0f;
+					float enemyAhead = 0f;
 					if(!(hit.distance >= WillyHitDistance))
 					{
 						//Willy can hit enemy or not
@@ -82,10 +82,10 @@ public class newEnemyAi : MonoBehaviour
 						Vector3 diffDir = transform.position - playerObject.transform.localPosition;
 						// Positive when this enemy is ahead of the hero. The vector is not
 						// normalised, so the value grows with distance.
-						temp2 = Vector3.Dot(diffDir, Direction);
-						if(temp2 > 0.1f && StaticVariables.TrueAngle < temp2 )
+						enemyAhead = Vector3.Dot(diffDir, Direction);
+						if(enemyAhead > 0.1f && StaticVariables.TrueAngle < enemyAhead )
 						{
-							StaticVariables.TrueAngle = temp2;
+							StaticVariables.TrueAngle = enemyAhead;
 							
 							if(StaticVariables.EnemyObject != transform)
 							{
@@ -110,17 +110,17 @@ public class newEnemyAi : MonoBehaviour
 					if(!(hit.distance >= EnemyHitDistance))
 					{
 						
-						float temp = Vector3.Dot(localPlayerPos, forward);
+						float checkEnemyFront = Vector3.Dot(localPlayerPos, forward);
 						
-						// temp2 stays 0 beyond WillyHitDistance, so a back attack needs the enemy
+						// enemyAhead stays 0 beyond WillyHitDistance, so a back attack needs the enemy
 						// both within that distance and more than 0.15 behind the hero.
-						if(temp2 < -0.15f )
+						if(enemyAhead < -0.15f )
 						WillyBackAttack = true;
 						else
 						WillyBackAttack = false;
 
 
-						bool infront = temp > 0.25f;
+						bool infront = checkEnemyFront > 0.25f;
 						if((infront || WillyBackAttack) && !Willy_Animator.GetNextAnimatorStateInfo(0).IsTag("WillyAttacks") && !EnemyAnimator.GetCurrentAnimatorStateInfo(0).IsTag("EnemyAttacks") && !EnemyAnimator.GetCurrentAnimatorStateInfo(0).IsTag("EnemyReactions") && 
 							!EnemyAnimator.GetCurrentAnimatorStateInfo(0).IsTag("EnemyBlocks") && EnemyAnimator.GetCurrentAnimatorStateInfo(0).IsTag("idle")) 
 						{ 
