@@ -281,9 +281,9 @@ public class GoblinAI : MonoBehaviour
 
 	public virtual void EnemyAttackEndEvent()
 	{
-		int value = Random.Range(1, 5);
+		int afterAttack = Random.Range(1, 5);
 		StaticVariables.LockAttackingEnemy = false;
-		EnemyAnimator.SetInteger("afterAttack", value);
+		EnemyAnimator.SetInteger("afterAttack", afterAttack);
 	}
 
 	public virtual void EnemyReadyFightStartEvent()

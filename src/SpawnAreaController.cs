@@ -81,10 +81,9 @@ public class SpawnAreaController : MonoBehaviour {
 					// scale is changed, and the door stays open.
 					if( transform.tag == "collidespecial")
 					{
-						float tmpNum = 7.875952f;
-						Vector3 tmpVect = StaticVariables.CurrentDoor.transform.localScale;
-						tmpVect.z = tmpNum;
-						StaticVariables.CurrentDoor.transform.localScale = tmpVect;
+						Vector3 doorScale = StaticVariables.CurrentDoor.transform.localScale;
+						doorScale.z = 7.875952f;
+						StaticVariables.CurrentDoor.transform.localScale = doorScale;
 					}
 				}
 			}
